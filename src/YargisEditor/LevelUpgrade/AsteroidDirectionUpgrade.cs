@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Yargis;
+using Microsoft.Xna.Framework;
+using Yargis.Components;
+using Yargis.Weapons;
+using System.Xml.XPath;
+
+namespace YargisEditor.LevelUpgrade
+{
+	class AsteroidDirectionUpgrade : UpgradeAction
+	{
+		public AsteroidDirectionUpgrade(Entity e)
+			: base(e)
+		{
+			Description = "Asteroid direction and accelerate settings fixed";
+		}
+
+		public override void Upgrade()
+		{
+			Entity self = Target as Entity;
+			var comp1 = self.Components.Get<WorldComponent>();
+			if(comp1!=null)
+				comp1.UpdateDirectionToVelocity = false;
+			var comp2 = self.Components.Get<BozoAIComponent>();
+			if (comp2 != null)
+				comp2.AccelerateIgnoreRotation = true;
+			if (LevelUpgrader.GetTemplateVersion(self) < new Version(1, 8, 3, 8))
+				self.TemplateVersion = "1.8.3.8";
+		}
+
+		public static void Detect(Version v, Entity e, List<UpgradeAction> ret)
+		{
+			if (v <= new Version(1, 8, 3, 8))
+			{
+				var comp = e.GetComp<WorldComponent>();
+				// Unlike the sibling upgrades, this matches on TemplateName rather than Name, and
+				// only for type 550.
+				if (e.TemplateName.Contains("Asteroid") && e.Category == CategoryEnum.Static &&
+					e.type == (typeEnum)550 && comp != null && comp.UpdateDirectionToVelocity)
+					ret.Add(new AsteroidDirectionUpgrade(e));
+			}
+		}
+	}
+}

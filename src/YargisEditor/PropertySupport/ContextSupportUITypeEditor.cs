@@ -1,0 +1,58 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Windows.Forms.Design;
+using YargisEditor.PropertySupport;
+using System.Drawing.Design;
+using System.ComponentModel.Design;
+using System.ComponentModel.Design.Serialization;
+
+namespace YargisEditor.PropertySupport
+{
+    /// <summary>
+    /// UITypeEditor property which supports editor context. PropertyGrid instance may have to be set before anything else.
+    /// EG. PropertyGrid property editForm = new PropertyGrid(); 
+    ///     editForm.CreateControl(); <- This way the static editor will have a reference.
+    /// </summary>
+    public class ContextSupportUITypeEditor : UITypeEditor
+    {
+        /// <summary>
+        /// Internal propertygrid control. Use this instead of the static reference.
+        /// </summary>
+        internal System.Windows.Forms.PropertyGrid propertyGrid;
+
+        public ContextSupportUITypeEditor()
+            : base()
+        {
+        }
+
+        /// <summary>
+        /// Prefers the grid that hosts the current edit, falling back to the grid assigned to this
+        /// editor.
+        /// </summary>
+        protected System.Windows.Forms.PropertyGrid GetPropertyGrid(ITypeDescriptorContext e)
+        {
+            return FindPropertyGrid(e, propertyGrid);
+        }
+
+        internal static System.Windows.Forms.PropertyGrid FindPropertyGrid(ITypeDescriptorContext e, System.Windows.Forms.PropertyGrid property)
+        {
+            // The editor service is cast to Control; when it is one, its parent is taken as the
+            // hosting grid.
+            IServiceProvider provider = e;
+            if (provider != null)
+            {
+                Control t = (provider.GetService(typeof(IWindowsFormsEditorService))) as Control;
+                if (t != null)
+                {
+                    // Returns null rather than falling back when the service control's parent is
+                    // not a PropertyGrid.
+                    return t.Parent as PropertyGrid;
+                }
+            }
+            if (property != null)
+                return property;
+            return null;
+        }
+    }
+}
