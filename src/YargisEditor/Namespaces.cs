@@ -1,0 +1,14 @@
+// Namespaces of the editor that only a using line names (OpacityInterface.cs, GraphicsSettingsInterface.cs).
+namespace YargisEditor.GUI
+{
+    internal static class NamespacePlaceholder
+    {
+    }
+}
+
+namespace YargisEditor.ExtendedPropertyGrid
+{
+    internal static class NamespacePlaceholder
+    {
+    }
+}
