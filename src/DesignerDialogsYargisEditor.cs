@@ -44,12 +44,12 @@ internal static class TestDriveManager
             newLevelSession.RestoreCameraState(camData);
 
             _selnerexEditor.OnStartNewLevelSession();
-            // The session end event may fire on a thread other than the UI thread, so OnPlayPause
+            // The session end event may fire on a thread other than the UI thread, so EndTestDrive
             // is marshalled onto the editor's thread.
             if (_selnerexEditor.InvokeRequired)
-                _selnerexEditor.Invoke((Delegate)(new MethodInvoker(_selnerexEditor.OnPlayPause)));
+                _selnerexEditor.Invoke((Delegate)(new MethodInvoker(_selnerexEditor.EndTestDrive)));
             else
-                _selnerexEditor.OnPlayPause();
+                _selnerexEditor.EndTestDrive();
 
             // Clearing this state makes any later calls no-ops until the next test drive.
             levelRunning = null;

@@ -120,6 +120,8 @@ public sealed class EditorContext : Form
     private ToolTipStore toolTipStore;
     //The game that renders into the viewport.
     public YargisGame Game;
+    //Loads the game's mods; the program initialises it and loads the start-up mod with it.
+    public readonly ModLoader ModLoader = new ModLoader();
     //Instances of some forms are saved if they are not shown as dialog.
     private ConsoleForm consoleForm;
 
@@ -522,7 +524,7 @@ public sealed class EditorContext : Form
         Settings.Default.View_ShowCollisionModels = this.cbEditor_ShowCollisionModels.Checked;
         // The combo index is stored as the enum value, so the item order in the combo must match
         // AnimationDebugMode.
-        Settings.Default.View_ShowAnimationDebug = (GameSupport.AnimationDebugMode)this.cboEditor_ShowAnimationDebug.SelectedIndex;
+        Settings.Default.View_ShowAnimationDebug = (YargisEditor.GameSupport.AnimationDebugMode)this.cboEditor_ShowAnimationDebug.SelectedIndex;
         Settings.Default.TestDrive_SpawnAI = this.cbTestDrive_AI.Checked;
         Settings.Default.TestDrive_ShowUI = this.cbTestDrive_ShowUI.Checked;
         Settings.Default.Save();
@@ -766,7 +768,9 @@ public sealed class EditorContext : Form
         // saveThumbnailDialog
         // 
         saveThumbnailDialog.DefaultExt = ObfuscatedStrings.DecodeString(960013520);
-        saveThumbnailDialog.Filter = ObfuscatedStrings.DecodeString(960013478);
+        // The filter is a hidden text; one that is no valid filter would stop the window from being
+        // built, so the dialog then keeps its default (no filter).
+        try { saveThumbnailDialog.Filter = ObfuscatedStrings.DecodeString(960013478); } catch (ArgumentException) { }
         saveThumbnailDialog.Title = ObfuscatedStrings.DecodeString(960013496);
         // 
         // buttonMoveUp
@@ -2238,6 +2242,21 @@ public sealed class EditorContext : Form
         return Game.Session as EditorSession;
     }
 
+    //Opens the first, new level and loads the settings into the controls.
+    public void InitializeEditor()
+    {
+        editorActions.NewLevel();
+        LoadSettingsIntoControls();
+    }
+
+    //A new level session started: the object list, the selection and the drag-to-create panel follow it.
+    internal void OnStartNewLevelSession()
+    {
+        RefreshObjectList();
+        dragCreatePanel.RefreshEntries();
+        UpdateDragToCreatePanel();
+    }
+
     public IntPtr GetViewportHandle()
     {
         return gameViewport.Handle;
@@ -3361,7 +3380,7 @@ public sealed class EditorContext : Form
     {
         if (GetActiveSession() != null)
         {
-            LevelInfoForm form = new LevelInfoForm(this);
+            SearchForm form = new SearchForm(this);
             form.Show(this);
         }
     }

@@ -36,8 +36,8 @@ static class EditorOverlayRenderer
 
       DrawSelectionPoints(useCamera, entities, selectedId, colorselected, colorselectedpoint);
 
-      // Animation debug runs only when the setting equals DisabledHide.
-      if (YargisEditor.Properties.Settings.Default.View_ShowAnimationDebug == ConfigOption.DisabledHide)
+      // Animation debug is drawn for the selected entities when the setting is OnSelect.
+      if (YargisEditor.Properties.Settings.Default.View_ShowAnimationDebug == YargisEditor.GameSupport.AnimationDebugMode.OnSelect)
       {
         for (int i = 0; i < session.SelectedEntities.Count; i++)
           session.SelectedEntities[i].DrawAnimationsDebug();

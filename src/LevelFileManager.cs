@@ -60,7 +60,7 @@ public sealed class LevelFileManager
     private void SetFilepath(string value)
     {
         this.filepath = value;
-        this._selnerexEditor.OnSaveLoadStateChange();
+        this._selnerexEditor.UpdateTitle();
     }
 
     public bool IsModified()
@@ -86,7 +86,7 @@ public sealed class LevelFileManager
     public void MarkModified()
     {
         this._hasChanges = true;
-        this._selnerexEditor.OnSaveLoadStateChange();
+        this._selnerexEditor.UpdateTitle();
     }
 
     /// <summary>
@@ -96,7 +96,7 @@ public sealed class LevelFileManager
     private void ClearSessionState()
     {
         UnsetChangesToCache();
-        this._selnerexEditor.OnSaveLoadStateChange();
+        this._selnerexEditor.UpdateTitle();
     }
 
     /// <summary>

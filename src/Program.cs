@@ -67,6 +67,12 @@ static class Program
         if (!startGame)
             return;
 
+        StartEditor(cmdLine, args);
+    }
+
+    //Starts the editor; runs only behind the activation check.
+    static void StartEditor(CommandLineOptions cmdLine, string[] args)
+    {
         //Show our startup splash form.
         if (CoreClasses.Global.frmSplash != null)
         {

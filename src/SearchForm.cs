@@ -34,7 +34,7 @@ public sealed partial class SearchForm : Form
 	
 	private EditorSession GetSession()
 	{
-		return this.context.nb();
+		return this.context.GetActiveSession();
 	}
 	
 	/// <summary>

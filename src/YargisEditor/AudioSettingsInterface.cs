@@ -39,7 +39,7 @@ namespace YargisEditor
                     throw new ArgumentException("Volume cannot be more than 1.", "GameVolume");
                 }
 
-                GameSettings s = this.theMainForm.EditingGame.Settings;
+                GameSettings s = this.theMainForm.Game.Settings;
                 s.SoundGameVolume = value;
                 Sound.ApplySoundVolumes();
                 YargisEditor.Properties.Settings.Default.Sound_GameVolume = value;
@@ -70,7 +70,7 @@ namespace YargisEditor
                     throw new ArgumentException("Volume cannot be more than 1.", "InterfaceVolume");
                 }
 
-                GameSettings s = this.theMainForm.EditingGame.Settings;
+                GameSettings s = this.theMainForm.Game.Settings;
                 s.SoundInterfaceVolume = value;
                 Sound.ApplySoundVolumes();
                 YargisEditor.Properties.Settings.Default.Sound_InterfaceVolume = value;
@@ -101,7 +101,7 @@ namespace YargisEditor
                     throw new ArgumentException("Volume cannot be more than 1.", "MessagesVolume");
                 }
 
-                GameSettings s = this.theMainForm.EditingGame.Settings;
+                GameSettings s = this.theMainForm.Game.Settings;
                 s.SoundMessagesVolume = value;
                 Sound.ApplySoundVolumes();
                 YargisEditor.Properties.Settings.Default.Sound_MessagesVolume = value;
@@ -132,7 +132,7 @@ namespace YargisEditor
                     throw new ArgumentException("Volume cannot be more than 1.", "MusicVolume");
                 }
 
-                GameSettings s = this.theMainForm.EditingGame.Settings;
+                GameSettings s = this.theMainForm.Game.Settings;
                 s.SoundMusicVolume = value;
                 Sound.ApplySoundVolumes();
                 YargisEditor.Properties.Settings.Default.Sound_MusicVolume = value;
@@ -165,10 +165,10 @@ namespace YargisEditor
         public static void ApplySettings(EditorContext m) {
             new AudioSettingsInterface(m);
 
-            m.EditingGame.Settings.SoundGameVolume = YargisEditor.Properties.Settings.Default.Sound_GameVolume;
-            m.EditingGame.Settings.SoundInterfaceVolume = YargisEditor.Properties.Settings.Default.Sound_InterfaceVolume;
-            m.EditingGame.Settings.SoundMessagesVolume = YargisEditor.Properties.Settings.Default.Sound_MessagesVolume;
-            m.EditingGame.Settings.SoundMusicVolume = YargisEditor.Properties.Settings.Default.Sound_MusicVolume;
+            m.Game.Settings.SoundGameVolume = YargisEditor.Properties.Settings.Default.Sound_GameVolume;
+            m.Game.Settings.SoundInterfaceVolume = YargisEditor.Properties.Settings.Default.Sound_InterfaceVolume;
+            m.Game.Settings.SoundMessagesVolume = YargisEditor.Properties.Settings.Default.Sound_MessagesVolume;
+            m.Game.Settings.SoundMusicVolume = YargisEditor.Properties.Settings.Default.Sound_MusicVolume;
         }
     }
 }

@@ -26,22 +26,22 @@ namespace YargisEditor
             self.AntiAliasing = Properties.Settings.Default.Graphics_AntiAliasing;
             self.VSync = Properties.Settings.Default.Graphics_VSync;
             // Particle quality is forced to 1 here regardless of any saved value.
-            e.EditorGame.Settings.GraphicsParticles = 1;
-            e.EditorGame.Settings.GraphicsMaxFrameRate = Properties.Settings.Default.Graphics_MaxFrameRate;
-            e.GameWindow.Size = Properties.Settings.Default.Graphics_GameSize;
+            e.Game.Settings.GraphicsParticles = 1;
+            e.Game.Settings.GraphicsMaxFrameRate = Properties.Settings.Default.Graphics_MaxFrameRate;
+            e.gameViewport.Size = Properties.Settings.Default.Graphics_GameSize;
             // The window is the work area width plus 360 pixels for the details panel on the
             // right; with the default 1022 width the window is 1382 wide.
             e.Width = Properties.Settings.Default.Graphics_GameSize.Width + 360;
-            e.DetailsPanel.Location = new Point(Properties.Settings.Default.Graphics_GameSize.Width, e.DetailsPanel.Location.Y);
-            e.DetailsPanel.Width = e.Width - Properties.Settings.Default.Graphics_GameSize.Width;
+            e.objectPanel.Location = new Point(Properties.Settings.Default.Graphics_GameSize.Width, e.objectPanel.Location.Y);
+            e.objectPanel.Width = e.Width - Properties.Settings.Default.Graphics_GameSize.Width;
             // The splitter sits 237 pixels left of the work area's right edge, so it moves with
             // the saved width.
-            e.LayerPanelSplitter.Location = new Point(e.GameWindow.Width - 237, e.LayerPanelSplitter.Location.Y);
+            e.dragCreatePanel.Location = new Point(e.gameViewport.Width - 237, e.dragCreatePanel.Location.Y);
             // Runs on the game's invoker rather than the form thread; passing true here differs
             // from the setters, which all pass false.
-            e.EditorGame.Invoker.Invoke(() =>
+            e.Game.Invoker.Invoke(() =>
             {
-                e.EditorGame.Settings.ApplyGraphicsSettings(true);
+                e.Game.Settings.ApplyGraphicsSettings(true);
             });
         }
 
@@ -96,7 +96,7 @@ namespace YargisEditor
         {
             get
             {
-                var settings = EditorWindow.EditorGame.Settings;
+                var settings = EditorWindow.Game.Settings;
                 // Hardware multisampling is checked first, so if it and SMAA were both set,
                 // BasicHardware is reported.
                 if (settings.GraphicsMultiSampling)
@@ -114,7 +114,7 @@ namespace YargisEditor
             }
             set
             {
-                var settings = EditorWindow.EditorGame.Settings;
+                var settings = EditorWindow.Game.Settings;
                 // Relies on the enum order: every value from SMAALow upward is SMAA, and a Reach
                 // device falls back to None, which is also what gets saved.
                 if (DeviceProfile == Microsoft.Xna.Framework.Graphics.GraphicsProfile.Reach && value >= AntiAliasing.SMAALow)
@@ -170,12 +170,12 @@ namespace YargisEditor
         {
             get
             {
-                var settings = EditorWindow.EditorGame.Settings;
+                var settings = EditorWindow.Game.Settings;
                 return settings.GraphicsPostProcess > 0;
             }
             set
             {
-                var settings = EditorWindow.EditorGame.Settings;
+                var settings = EditorWindow.Game.Settings;
                 // Post-processing is stored as levels: on means 2 for the scene and 3 for the GUI,
                 // off means 0 for both; any positive level reads back as on.
                 settings.GraphicsPostProcess = value ? 2 : 0;
@@ -193,12 +193,12 @@ namespace YargisEditor
         {
             get
             {
-                var settings = EditorWindow.EditorGame.Settings;
+                var settings = EditorWindow.Game.Settings;
                 return settings.GraphicsVSync;
             }
             set
             {
-                var settings = EditorWindow.EditorGame.Settings;
+                var settings = EditorWindow.Game.Settings;
                 settings.GraphicsVSync = value;
                 Properties.Settings.Default.Graphics_VSync = value;
                 Properties.Settings.Default.Save();
@@ -213,12 +213,12 @@ namespace YargisEditor
         {
             get
             {
-                var settings = EditorWindow.EditorGame.Settings;
+                var settings = EditorWindow.Game.Settings;
                 return settings.GraphicsMaxFrameRate.HasValue;
             }
             set
             {
-                var settings = EditorWindow.EditorGame.Settings;
+                var settings = EditorWindow.Game.Settings;
                 // Turning the limit on always resets it to the game default, discarding any custom
                 // rate; off is stored as null.
                 if (value)
@@ -237,7 +237,7 @@ namespace YargisEditor
             get
             {
                 // Read-only; decided by the graphics device manager, not by these settings.
-                return EditorWindow.EditorGame.GDM.GraphicsProfile;
+                return EditorWindow.Game.GDM.GraphicsProfile;
             }
         }
     }

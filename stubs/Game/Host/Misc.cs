@@ -78,6 +78,9 @@ namespace Yargis
 
         private static void Report(Exception error)
         {
+            // Mono aborts background threads (the splash's) when the program ends: that is no error.
+            if (error is ThreadAbortException)
+                return;
             lastError = error;
             string report = GenerateErrorMessage(EditorStrings.ErrorReportingFormErrorReportingLabelErrorHeader, EditorStrings.ErrorReportingFormErrorReportingLabelMessageHeader, EditorStrings.ErrorReportingFormErrorReportingLabelStackTraceHeader, error);
             string written = string.Empty;

@@ -1,0 +1,154 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CoreClasses;
+
+namespace YargisEditor.Tests
+{
+    /// <summary>
+    /// Starts the editor as Program does behind the activation check (Program.StartEditor), runs a
+    /// script once the window is shown, answers the modal dialogs the script expects, and closes the
+    /// window, which ends the game loop.
+    /// </summary>
+    internal static class EditorHarness
+    {
+        private static readonly Queue<Func<Form, bool>> answers = new Queue<Func<Form, bool>>();
+
+        /// <summary>Texts of the message boxes answered so far in this run.</summary>
+        public static readonly List<string> Messages = new List<string>();
+
+        public static void Run(Action<EditorContext> script, params string[] args)
+        {
+            Exception failure = null;
+            bool started = false;
+            DateTime deadline = DateTime.Now.AddSeconds(60);
+            answers.Clear();
+            Messages.Clear();
+            // The grid width combo holds hidden texts, so loading the settings reports a parse error.
+            Expect(MessageBoxAnswer(DialogResult.OK));
+
+            ThreadExceptionEventHandler onError = (s, e) => failure = failure ?? e.Exception;
+            Application.ThreadException += onError;
+            var timer = new System.Windows.Forms.Timer { Interval = 30 };
+            timer.Tick += delegate
+            {
+                AnswerDialogs(ref failure);
+                EditorContext editor = Application.OpenForms.OfType<EditorContext>().FirstOrDefault(f => f.Visible);
+                if (DateTime.Now > deadline)
+                {
+                    failure = failure ?? new TimeoutException("the editor did not finish in time");
+                    foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                        f.DialogResult = DialogResult.Cancel;
+                    editor?.Close();
+                }
+                if (editor == null || started)
+                    return;
+                started = true;
+                try
+                {
+                    script(editor);
+                }
+                catch (Exception e)
+                {
+                    failure = failure ?? e;
+                }
+                // Closing asks nothing unless the script left unsaved changes.
+                editor.Close();
+            };
+            timer.Start();
+            // Program runs from the editor's folder (it sets it before the activation check).
+            string directory = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            try
+            {
+                MethodInfo start = typeof(EditorContext).Assembly.GetType("Program").GetMethod("StartEditor", BindingFlags.NonPublic | BindingFlags.Static);
+                start.Invoke(null, new object[] { new CommandLineOptions(args), args });
+            }
+            finally
+            {
+                timer.Dispose();
+                Application.ThreadException -= onError;
+                Environment.CurrentDirectory = directory;
+            }
+            if (failure != null)
+                throw new Exception("editor run failed: " + failure.Message, failure);
+        }
+
+        /// <summary>The next modal dialog is given to this answer; it returns false when it is not the dialog it expects.</summary>
+        public static void Expect(Func<Form, bool> answer)
+        {
+            answers.Enqueue(answer);
+        }
+
+        public static Func<Form, bool> MessageBoxAnswer(DialogResult result)
+        {
+            return form =>
+            {
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text == null)
+                    return false;
+                Messages.Add((string)text.GetValue(form));
+                form.DialogResult = result;
+                return true;
+            };
+        }
+
+        /// <summary>Types the path into an open or save file dialog and confirms it.</summary>
+        public static Func<Form, bool> FileDialogAnswer(string path)
+        {
+            return form =>
+            {
+                ComboBox name = AllControls(form).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                Button ok = AllControls(form).OfType<Button>().FirstOrDefault(b => b.Text == "Save" || b.Text == "Open");
+                if (name == null || ok == null)
+                    return false;
+                name.Text = path;
+                ok.PerformClick();
+                return true;
+            };
+        }
+
+        /// <summary>Hands the dialog, of the given type, to the action; the action closes it.</summary>
+        public static Func<Form, bool> FormAnswer<T>(Action<T> answer) where T : Form
+        {
+            return form =>
+            {
+                if (!(form is T))
+                    return false;
+                answer((T)form);
+                return true;
+            };
+        }
+
+        public static IEnumerable<Control> AllControls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in AllControls(c))
+                    yield return child;
+            }
+        }
+
+        private static readonly HashSet<Form> handled = new HashSet<Form>();
+
+        private static void AnswerDialogs(ref Exception failure)
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !handled.Contains(f)).ToArray())
+            {
+                handled.Add(form);
+                if (answers.Count > 0 && answers.Peek()(form))
+                {
+                    answers.Dequeue();
+                    continue;
+                }
+                failure = failure ?? new InvalidOperationException("unexpected dialog: " + form.GetType().Name + " " + form.Text);
+                form.DialogResult = DialogResult.Cancel;
+            }
+            handled.RemoveWhere(f => f.IsDisposed || !f.Visible);
+        }
+    }
+}
