@@ -27,26 +27,35 @@ namespace YargisEditor.Tests
             DateTime deadline = DateTime.Now.AddSeconds(60);
             answers.Clear();
             Messages.Clear();
+            // Each run starts from the default settings, whatever earlier runs left in the settings file.
+            YargisEditor.Properties.Settings.Default.Reset();
             // The grid width combo holds hidden texts, so loading the settings reports a parse error.
             Expect(MessageBoxAnswer(DialogResult.OK));
 
             ThreadExceptionEventHandler onError = (s, e) => failure = failure ?? e.Exception;
             Application.ThreadException += onError;
-            var timer = new System.Windows.Forms.Timer { Interval = 30 };
-            timer.Tick += delegate
+            // Two timers: Mono does not tick a timer again while its own tick runs, and the script's
+            // tick waits in the modal dialogs it opens, which the other timer answers.
+            var answerTimer = new System.Windows.Forms.Timer { Interval = 30 };
+            answerTimer.Tick += delegate
             {
                 AnswerDialogs(ref failure);
-                EditorContext editor = Application.OpenForms.OfType<EditorContext>().FirstOrDefault(f => f.Visible);
                 if (DateTime.Now > deadline)
                 {
                     failure = failure ?? new TimeoutException("the editor did not finish in time");
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
                         f.DialogResult = DialogResult.Cancel;
-                    editor?.Close();
+                    Application.OpenForms.OfType<EditorContext>().FirstOrDefault()?.Close();
                 }
+            };
+            var scriptTimer = new System.Windows.Forms.Timer { Interval = 30 };
+            scriptTimer.Tick += delegate
+            {
+                EditorContext editor = Application.OpenForms.OfType<EditorContext>().FirstOrDefault(f => f.Visible);
                 if (editor == null || started)
                     return;
                 started = true;
+                scriptTimer.Stop();
                 try
                 {
                     script(editor);
@@ -58,7 +67,8 @@ namespace YargisEditor.Tests
                 // Closing asks nothing unless the script left unsaved changes.
                 editor.Close();
             };
-            timer.Start();
+            answerTimer.Start();
+            scriptTimer.Start();
             // Program runs from the editor's folder (it sets it before the activation check).
             string directory = Environment.CurrentDirectory;
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
@@ -69,7 +79,8 @@ namespace YargisEditor.Tests
             }
             finally
             {
-                timer.Dispose();
+                answerTimer.Dispose();
+                scriptTimer.Dispose();
                 Application.ThreadException -= onError;
                 Environment.CurrentDirectory = directory;
             }
@@ -121,6 +132,38 @@ namespace YargisEditor.Tests
                 answer((T)form);
                 return true;
             };
+        }
+
+        /// <summary>A private field of the editor (or of any object), e.g. a ribbon button.</summary>
+        public static T Field<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>Calls a non-public method, e.g. a key handler: Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Delete)).</summary>
+        public static object Call(object target, string name, params object[] args)
+        {
+            MethodInfo method = target.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .Single(m => m.Name == name && m.GetParameters().Length == args.Length);
+            try
+            {
+                return method.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw e.InnerException;
+            }
+        }
+
+        /// <summary>Lets the message loop (and so the game's updates) run for a while.</summary>
+        public static void Pump(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            while (DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
         }
 
         public static IEnumerable<Control> AllControls(Control parent)
