@@ -44,7 +44,7 @@ namespace YargisEditor.Tests
                 {
                     failure = failure ?? new TimeoutException("the editor did not finish in time");
                     foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
-                        f.DialogResult = DialogResult.Cancel;
+                        f.DialogResult = f.GetType().Name == "MessageBoxForm" ? DialogResult.No : DialogResult.Cancel;
                     Application.OpenForms.OfType<EditorContext>().FirstOrDefault()?.Close();
                 }
             };
@@ -182,16 +182,19 @@ namespace YargisEditor.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !handled.Contains(f)).ToArray())
             {
+                // A dialog form shown again (a reused file dialog) is answered again.
                 handled.Add(form);
+                form.VisibleChanged += (s, e) => handled.Remove(form);
                 if (answers.Count > 0 && answers.Peek()(form))
                 {
                     answers.Dequeue();
                     continue;
                 }
                 failure = failure ?? new InvalidOperationException("unexpected dialog: " + form.GetType().Name + " " + form.Text);
-                form.DialogResult = DialogResult.Cancel;
+                // No to a message box, so that the unsaved-changes question after a failure lets the window close.
+                form.DialogResult = form.GetType().Name == "MessageBoxForm" ? DialogResult.No : DialogResult.Cancel;
             }
-            handled.RemoveWhere(f => f.IsDisposed || !f.Visible);
+            handled.RemoveWhere(f => f.IsDisposed);
         }
     }
 }
