@@ -2676,7 +2676,7 @@ public sealed class EditorContext : Form
         int newIndex;
         // The new index is clamped to the list. At either end oldIndex equals newIndex, and the
         // swap leaves the order unchanged.
-        if (forward)
+        if (!forward)
             newIndex = Math.Min(GetActiveSession().Objects.Count - 1, oldIndex + 1);
         else
             newIndex = Math.Max(0, oldIndex - 1);
