@@ -447,7 +447,9 @@ public sealed class ComponentEditorForm2 : Form
 	private void SetAlpha(int row, float alpha)
 	{
 		DataGridViewRow dataGridViewRow = gridEntities.Rows[row];
-		dataGridViewRow.Cells[alphaColumn].Value = alpha;
+		// Mono raises CellValueChanged for an equal value too, which would call back here forever.
+		if (!alpha.Equals(dataGridViewRow.Cells[alphaColumn].Value))
+			dataGridViewRow.Cells[alphaColumn].Value = alpha;
 		string key = dataGridViewRow.Tag as string;
 		for (int i = 0; i < referenceValues.Length; i++)
 		{

@@ -1,0 +1,295 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Xna.Framework;
+using Xunit;
+using Yargis;
+using Yargis.Components;
+using YargisEditor.Properties;
+using static YargisEditor.Tests.EditorHarness;
+
+namespace YargisEditor.Tests
+{
+    /// <summary>The jobs of the Objects tab, run on entities made in the editor's session.</summary>
+    public class ObjectJobTests
+    {
+        static ObjectJobTests()
+        {
+            // Mono's file dialogs start in the user's desktop folder and refuse to confirm without it.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+        }
+
+        internal static void Click(object editor, string button)
+        {
+            Call(Field<Control>(editor, button), "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>Runs the script and, when it left changes (or failed midway), answers the close prompt with No.</summary>
+        internal static void RunEdit(Action<EditorContext> script)
+        {
+            Run(editor =>
+            {
+                try
+                {
+                    script(editor);
+                }
+                finally
+                {
+                    if (editor.editorActions.IsModified())
+                        Expect(MessageBoxAnswer(DialogResult.No));
+                }
+            });
+        }
+
+        /// <summary>Runs the action from the dialog's own message loop, so a box it opens can be answered.</summary>
+        internal static void Later(Control control, Action action)
+        {
+            control.BeginInvoke(action);
+        }
+
+        internal static Entity Make(EditorContext editor, string name, float x)
+        {
+            var entity = new Entity(name, CompFactory.World(new Vector3(x, 0, 0)), new Primitive3D { Name = "hull" });
+            editor.GetActiveSession().Objects.Add(entity);
+            editor.RefreshObjectList();
+            return entity;
+        }
+
+        [Fact]
+        public void NewEntityIsMadeFromTheFormOneSnapStepFromTheSpawnPointAndSelected()
+        {
+            RunEdit(editor =>
+            {
+                EditorSession session = editor.GetActiveSession();
+                Vector3 spawn = editor.GetSpawnLocation(null);
+                float step = editor.GetSnapStep();
+                Expect(FormAnswer<EntityEditorForm2>(form =>
+                {
+                    Field<TextBox>(form, "tb_Name").Text = "Rock";
+                    Field<TextBox>(form, "tb_Mass").Text = "50";
+                    Field<TextBox>(form, "tb_SphereRadius").Text = "12";
+                    Field<TextBox>(form, "tb_MaxHP").Text = "30";
+                    Field<TextBox>(form, "tb_MaxPower").Text = "40";
+                    Field<TextBox>(form, "tb_Speed").Text = "3";
+                    Field<CheckBox>(form, "cb_AvailableInBuild").Checked = true;
+                    Field<CheckBox>(form, "cb_DefaultAI").Checked = true;
+                    Field<Button>(form, "btn_OK").PerformClick();
+                }));
+                Click(editor, "rbbtnNewEntity");
+
+                Entity rock = session.Objects.Single();
+                Assert.Equal("Rock", rock.Name);
+                Assert.Equal(50, rock.GetComp<MassComponent>().Value);
+                Assert.Equal(12, rock.GetComp<SphereCollisionComponent>().Radius);
+                Assert.Equal(30, rock.GetComp<HPComponent>().Max);
+                Assert.Equal(40, rock.GetComp<CurrentMaxComponent>(CompNames.POWER).Max);
+                Assert.Equal(3, rock.GetComp<SpeedComponent>().Value);
+                Assert.NotNull(rock.GetComp<SlotManager>());
+                Assert.NotNull(rock.GetComp<EnhancedAIComponent>());
+                Assert.Equal(spawn + new Vector3(step, -step, 0), rock.GetComp<WorldComponent>().Location);
+                Assert.Same(rock, session.GetSingleSelectedEntity());
+            });
+        }
+
+        [Fact]
+        public void DeleteByButtonAndKeyRemovesTheSelection()
+        {
+            RunEdit(editor =>
+            {
+                EditorSession session = editor.GetActiveSession();
+                Entity a = Make(editor, "a", 0), b = Make(editor, "b", 10);
+                editor.SelectObject(a);
+                Click(editor, "rbbtnDelete");
+                editor.SelectObject(b);
+                Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Delete));
+                Assert.Empty(session.Objects);
+                Assert.Null(session.SelectedEntities);
+                Assert.Equal(0, Field<ListView>(editor, "listViewObjects").VirtualListSize);
+            });
+        }
+
+        [Fact]
+        public void DuplicateByButtonAndCtrlUOffsetsTheCopyAndNamesItWithTheSuffix()
+        {
+            RunEdit(editor =>
+            {
+                EditorSession session = editor.GetActiveSession();
+                Settings.Default.Edit_AppendCopy = true;
+                Entity a = Make(editor, "a", 100);
+                float step = editor.GetSnapStep();
+                editor.SelectObject(a);
+                Click(editor, "rbbtnDuplicate");
+                Entity copy = session.GetSingleSelectedEntity();
+                Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.U));
+                Entity second = session.GetSingleSelectedEntity();
+
+                // Each original is replaced in place by a copy with its ID; the new copy comes last.
+                Assert.Equal(new[] { a.ID, copy.ID, second.ID }, session.Objects.Select(e => e.ID));
+                Assert.Equal("a" + ObfuscatedStrings.DecodeString(960031132), copy.Name);
+                Assert.Equal(copy.Name, second.Name);
+                Assert.Equal(new Vector3(100 + step, -step, 0), copy.GetComp<WorldComponent>().Location);
+                Assert.Equal(new Vector3(100 + 2 * step, -2 * step, 0), second.GetComp<WorldComponent>().Location);
+            });
+        }
+
+        [Fact]
+        public void MakeTypeAddsTheSelectionToTheSessionTypes()
+        {
+            RunEdit(editor =>
+            {
+                EditorSession session = editor.GetActiveSession();
+                editor.SelectObject(Make(editor, "a", 0));
+                Expect(MessageBoxAnswer(DialogResult.OK));
+                Click(editor, "rbbtnMakeType");
+                Entity type = session.Types.Single();
+                Assert.Equal("a", type.Name);
+                Assert.Equal("hull", type.GetComp<Primitive3D>().Name);
+                Assert.Contains("a", Messages.Last());
+            });
+        }
+
+        [Fact]
+        public void EditTypesChangesTheTypesOnOkAndNothingOnCancel()
+        {
+            RunEdit(editor =>
+            {
+                EditorSession session = editor.GetActiveSession();
+                // Cancel after a change asks whether to quit without saving; No leaves the types as they were.
+                Expect(FormAnswer<EntityListEditorForm>(form => Later(form, () =>
+                {
+                    Field<Button>(form, "addBtn").PerformClick();
+                    Field<Button>(form, "cancelBtn").PerformClick();
+                })));
+                Expect(MessageBoxAnswer(DialogResult.No));
+                Click(editor, "rbbtnEditTypes");
+                Assert.Empty(session.Types);
+                Expect(FormAnswer<EntityListEditorForm>(form =>
+                {
+                    Field<Button>(form, "addBtn").PerformClick();
+                    Field<Button>(form, "okBtn").PerformClick();
+                }));
+                Click(editor, "rbbtnEditTypes");
+                Assert.Equal("New Type", session.Types.Single().Name);
+            });
+        }
+
+        [Fact]
+        public void ExportWritesTheSelectionToATextFileThatImportsBackAsNewEntities()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+            RunEdit(editor =>
+            {
+                EditorSession session = editor.GetActiveSession();
+                Entity a = Make(editor, "a", 10);
+                a.GetComp<Primitive3D>().Alpha = 0.25f;
+                editor.SelectObject(a);
+                Expect(FileDialogAnswer(file));
+                Click(editor, "rbbtnExport");
+                Expect(FileDialogAnswer(file));
+                Click(editor, "rbbtnImport");
+
+                Entity back = session.GetSingleSelectedEntity();
+                Assert.Equal(new[] { a, back }, session.Objects);
+                Assert.NotEqual(a.ID, back.ID);
+                Assert.Equal(a.Components.Select(c => c.GetType()), back.Components.Select(c => c.GetType()));
+                Assert.Equal(0.25f, back.GetComp<Primitive3D>().Alpha);
+                Assert.Equal(new Vector3(10, 0, 0), back.GetComp<WorldComponent>().Location);
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void ImportOfATextThatIsNoEntitySetShowsTheError()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+            File.WriteAllText(file, "{ \"not\": \"entities\" }");
+            Run(editor =>
+            {
+                Expect(FileDialogAnswer(file));
+                Expect(MessageBoxAnswer(DialogResult.OK));
+                Click(editor, "rbbtnImport");
+                Assert.Equal(ObfuscatedStrings.DecodeString(960031704), Messages.Last());
+                Assert.Empty(editor.GetActiveSession().Objects);
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void CtrlCXAndVCopyCutAndPasteTheSelectionThroughTheClipboard()
+        {
+            RunEdit(editor =>
+            {
+                EditorSession session = editor.GetActiveSession();
+                Entity a = Make(editor, "a", 10), b = Make(editor, "b", 20);
+                editor.SelectObject(a);
+                Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.C));
+                editor.SelectObject(b);
+                Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.X));
+                Assert.Equal(new[] { a }, session.Objects);
+                Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.V));
+                Entity pasted = session.GetSingleSelectedEntity();
+                Assert.Equal(new[] { a, pasted }, session.Objects);
+                Assert.Equal("b", pasted.Name);
+                Assert.Equal(new Vector3(20, 0, 0), pasted.GetComp<WorldComponent>().Location);
+            });
+        }
+
+        [Fact]
+        public void TheComponentEditorWritesTheSelectionOnOkAndNotOnCancel()
+        {
+            RunEdit(editor =>
+            {
+                Entity a = Make(editor, "a", 10), b = Make(editor, "b", 20);
+                editor.SelectObjects(new[] { a, b });
+                Action<ComponentEditorForm2, string, string> edit = (form, alpha, button) =>
+                {
+                    DataGridView grid = Field<DataGridView>(form, "gridEntities");
+                    grid.CurrentCell = grid[1, 0];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = alpha;
+                    grid.EndEdit();
+                    Field<Button>(form, button).PerformClick();
+                };
+                Expect(FormAnswer<ComponentEditorForm2>(form => edit(form, "0.5", "buttonOK")));
+                Click(editor, "rbbtnComponentEditor");
+                Expect(FormAnswer<ComponentEditorForm2>(form => edit(form, "0.2", "buttonCancel")));
+                Click(editor, "rbbtnComponentEditor");
+                Assert.Equal(0.5f, a.GetComp<Primitive3D>().Alpha);
+                Assert.Equal(0.5f, b.GetComp<Primitive3D>().Alpha);
+            });
+        }
+
+        [Fact]
+        public void ATypeFromTheDragToCreatePanelDroppedOnTheViewportBecomesAnEntityThere()
+        {
+            RunEdit(editor =>
+            {
+                EditorSession session = editor.GetActiveSession();
+                session.Types.Add(new Entity("Tower", CompFactory.World()));
+                editor.OnStartNewLevelSession();
+                Field<CheckBox>(editor, "cbView_ShowDragToCreatePanel").Checked = true;
+                Assert.True(editor.dragCreatePanel.Visible);
+                ListBox entries = Field<ListBox>(editor.dragCreatePanel, "entriesList");
+                Entity type = Assert.IsType<Entity>(entries.Items.Cast<object>().Single());
+
+                // Dropped on the middle of the viewport, the type lands on the ground under the camera.
+                session.CurrentCameraLocation = new Vector3(500, 300, session.CurrentCameraLocation.Z);
+                System.Drawing.Point drop = editor.gameViewport.PointToScreen(new System.Drawing.Point(editor.gameViewport.Width / 2, editor.gameViewport.Height / 2));
+                Cursor.Position = drop;
+                var args = new DragEventArgs(new DataObject(typeof(Entity).FullName, type), 0, drop.X, drop.Y, DragDropEffects.Copy, DragDropEffects.None);
+                Call(editor, "OnDragEnter", args);
+                Assert.Equal(DragDropEffects.Copy, args.Effect);
+                Call(editor, "OnDragDrop", args);
+
+                Entity tower = session.GetSingleSelectedEntity();
+                Assert.Equal("Tower", tower.Name);
+                Assert.NotEqual(type.ID, tower.ID);
+                Assert.Contains(tower, session.Objects);
+                Vector3 at = tower.GetComp<WorldComponent>().Location;
+                Assert.Equal(500, at.X, 0);
+                Assert.Equal(300, at.Y, 0);
+            });
+        }
+    }
+}
