@@ -1,9 +1,12 @@
 // Stand-in for the XNA Framework (Microsoft.Xna.Framework.Vector3): real vector math; not the real library.
 using System;
+using System.ComponentModel;
+using System.Globalization;
 
 namespace Microsoft.Xna.Framework
 {
     /// <summary>A 3D vector with public fields, as in XNA (row vectors: Transform(v, m) = v * m).</summary>
+    [TypeConverter(typeof(Design.Vector3Converter))]
     public struct Vector3
     {
         public float X;
@@ -113,6 +116,42 @@ namespace Microsoft.Xna.Framework
         {
             value.Normalize();
             return value;
+        }
+    }
+}
+
+namespace Microsoft.Xna.Framework.Design
+{
+    /// <summary>Shows a Vector3 in the property grid as "X, Y, Z" and reads it back from that text, as XNA's converter does.</summary>
+    public class Vector3Converter : TypeConverter
+    {
+        public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
+        {
+            return sourceType == typeof(string) || base.CanConvertFrom(context, sourceType);
+        }
+
+        public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
+        {
+            string text = value as string;
+            if (text == null)
+                return base.ConvertFrom(context, culture, value);
+            culture = culture ?? CultureInfo.CurrentCulture;
+            string[] parts = text.Split(new[] { culture.TextInfo.ListSeparator }, StringSplitOptions.None);
+            if (parts.Length != 3)
+                throw new ArgumentException("A Vector3 needs three numbers: \"X" + culture.TextInfo.ListSeparator + " Y" + culture.TextInfo.ListSeparator + " Z\".");
+            return new Vector3(float.Parse(parts[0], culture), float.Parse(parts[1], culture), float.Parse(parts[2], culture));
+        }
+
+        public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType)
+        {
+            if (destinationType == typeof(string) && value is Vector3)
+            {
+                Vector3 v = (Vector3)value;
+                culture = culture ?? CultureInfo.CurrentCulture;
+                string separator = culture.TextInfo.ListSeparator + " ";
+                return v.X.ToString(culture) + separator + v.Y.ToString(culture) + separator + v.Z.ToString(culture);
+            }
+            return base.ConvertTo(context, culture, value, destinationType);
         }
     }
 }

@@ -44,7 +44,7 @@ namespace YargisEditor.PropertySupport
                 IEditorForm form = new ComponentEditorForm();
                 // The entity comes from the grid's selected object, not from the value passed in,
                 // so the grid must be showing an Entity.
-                Entity e1 = GetPropertyGrid(e).SelectedObject as Entity;
+                Entity e1 = GetPropertyGrid(m).SelectedObject as Entity;
                 form.SetData(e, edit, e1);
 
                 DialogResult dr = edit.ShowDialog(form);

@@ -28,25 +28,27 @@ namespace YargisEditor.PropertySupport
 
         /// <summary>
         /// Prefers the grid that hosts the current edit, falling back to the grid assigned to this
-        /// editor.
+        /// editor. Editors pass the service provider of EditValue, which serves the grid's editor
+        /// service (Mono's grid serves it there only, not through the context).
         /// </summary>
-        protected System.Windows.Forms.PropertyGrid GetPropertyGrid(ITypeDescriptorContext e)
+        protected System.Windows.Forms.PropertyGrid GetPropertyGrid(IServiceProvider e)
         {
             return FindPropertyGrid(e, propertyGrid);
         }
 
-        internal static System.Windows.Forms.PropertyGrid FindPropertyGrid(ITypeDescriptorContext e, System.Windows.Forms.PropertyGrid property)
+        internal static System.Windows.Forms.PropertyGrid FindPropertyGrid(IServiceProvider e, System.Windows.Forms.PropertyGrid property)
         {
-            // The editor service is cast to Control; when it is one, its parent is taken as the
-            // hosting grid.
+            // The editor service is cast to Control; when it is one, the grid it sits in (Mono's
+            // grid view sits in a border control inside the grid) is taken as the hosting grid.
             IServiceProvider provider = e;
             if (provider != null)
             {
                 Control t = (provider.GetService(typeof(IWindowsFormsEditorService))) as Control;
                 if (t != null)
                 {
-                    // Returns null rather than falling back when the service control's parent is
-                    // not a PropertyGrid.
+                    // Returns null rather than falling back when the service control is not in a
+                    // PropertyGrid.
+                    while (t.Parent != null && !(t.Parent is PropertyGrid)) t = t.Parent;
                     return t.Parent as PropertyGrid;
                 }
             }

@@ -116,7 +116,7 @@ namespace YargisEditor.PropertySupport
                 IEditorForm editForm = new EntityEditorForm();
                 // The form edits the whole entity selected in the grid, not the property value;
                 // this assumes the grid's selected object is an Entity.
-                Entity entity = GetPropertyGrid(context).SelectedObject as Entity;
+                Entity entity = GetPropertyGrid(provider).SelectedObject as Entity;
 
                 editForm.SetData(context, editorService, entity);
 
@@ -338,7 +338,7 @@ namespace YargisEditor.PropertySupport
                 IEditorForm editForm = new CriteriaSelectionForm();
                 // The selector kind is taken from the selected grid item's property type, since a
                 // null value carries no type.
-                Type type = GetPropertyGrid(context).SelectedGridItem.PropertyDescriptor.PropertyType;
+                Type type = GetPropertyGrid(provider).SelectedGridItem.PropertyDescriptor.PropertyType;
 
                 // A null value is replaced with an empty selector of the matching kind so the form
                 // has something to edit.

@@ -62,8 +62,9 @@ namespace Yargis
     /// <summary>What a player gets.</summary>
     public class Reward
     {
-        public int xp;
-        public decimal money;
+        public int xp { get; set; }
+
+        public decimal money { get; set; }
     }
 
     /// <summary>What a player needs before something is unlocked.</summary>
