@@ -30,7 +30,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void ThePreviewDialogStoresPictureVersionDescriptionAndFlagsOnOk()
         {
-            string png = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            string png = TempFile(".png");
             using (var image = new System.Drawing.Bitmap(4, 3))
                 image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
             RunEdit(editor =>
@@ -44,7 +44,7 @@ namespace YargisEditor.Tests
                     Field<CheckBox>(form, "autoIncrementVersionCheckBox").Checked = false;
                     Field<Button>(form, "okButton").PerformClick();
                 })));
-                Expect(FileDialogAnswer(png));
+                Expect(FileAnswer(png));
                 Click(editor, "rbbtnLevelThumb");
                 Assert.Equal(new[] { 4, 3 }, new[] { preview.LevelPreview.Width, preview.LevelPreview.Height });
                 Assert.Equal(7, preview.Version);
@@ -54,7 +54,7 @@ namespace YargisEditor.Tests
                 Assert.False(preview.AutoIncrementVersion);
                 Assert.True(editor.editorActions.IsModified());
             });
-            File.Delete(png);
+            Remove(png);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Xna.Framework;
 using Xunit;
@@ -14,10 +15,11 @@ namespace YargisEditor.Tests
     /// <summary>The jobs of the Objects tab, run on entities made in the editor's session.</summary>
     public class ObjectJobTests
     {
-        static ObjectJobTests()
+        /// <summary>Answers a file dialog with the path. Mono's file dialogs start in the user's desktop folder and refuse to confirm without it.</summary>
+        internal static Func<Form, bool> FileAnswer(string path)
         {
-            // Mono's file dialogs start in the user's desktop folder and refuse to confirm without it.
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+            return FileDialogAnswer(path);
         }
 
         internal static void Click(object editor, string button)
@@ -25,7 +27,24 @@ namespace YargisEditor.Tests
             Call(Field<Control>(editor, button), "OnClick", EventArgs.Empty);
         }
 
-        /// <summary>Runs the script and, when it left changes (or failed midway), answers the close prompt with No.</summary>
+        /// <summary>
+        /// A path in a new folder of its own, removed by Remove: Mono's file dialog can hang on close
+        /// while it makes thumbnails of the pictures in the folder it shows, so no picture is left behind.
+        /// </summary>
+        internal static string TempFile(string extension)
+        {
+            return Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName, "file" + extension);
+        }
+
+        internal static void Remove(string file)
+        {
+            Directory.Delete(Path.GetDirectoryName(file), true);
+        }
+
+        /// <summary>
+        /// Runs the script and, when it left changes, answers the close prompt with No (answers a
+        /// failed script left unused are dropped first, so a failure cannot keep the window open).
+        /// </summary>
         internal static void RunEdit(Action<EditorContext> script)
         {
             Run(editor =>
@@ -36,6 +55,8 @@ namespace YargisEditor.Tests
                 }
                 finally
                 {
+                    var unused = typeof(EditorHarness).GetField("answers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                    unused.GetType().GetMethod("Clear").Invoke(unused, null);
                     if (editor.editorActions.IsModified())
                         Expect(MessageBoxAnswer(DialogResult.No));
                 }
@@ -177,16 +198,16 @@ namespace YargisEditor.Tests
         [Fact]
         public void ExportWritesTheSelectionToATextFileThatImportsBackAsNewEntities()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+            string file = TempFile(".txt");
             RunEdit(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
                 Entity a = Make(editor, "a", 10);
                 a.GetComp<Primitive3D>().Alpha = 0.25f;
                 editor.SelectObject(a);
-                Expect(FileDialogAnswer(file));
+                Expect(FileAnswer(file));
                 Click(editor, "rbbtnExport");
-                Expect(FileDialogAnswer(file));
+                Expect(FileAnswer(file));
                 Click(editor, "rbbtnImport");
 
                 Entity back = session.GetSingleSelectedEntity();
@@ -196,23 +217,23 @@ namespace YargisEditor.Tests
                 Assert.Equal(0.25f, back.GetComp<Primitive3D>().Alpha);
                 Assert.Equal(new Vector3(10, 0, 0), back.GetComp<WorldComponent>().Location);
             });
-            File.Delete(file);
+            Remove(file);
         }
 
         [Fact]
         public void ImportOfATextThatIsNoEntitySetShowsTheError()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+            string file = TempFile(".txt");
             File.WriteAllText(file, "{ \"not\": \"entities\" }");
             Run(editor =>
             {
-                Expect(FileDialogAnswer(file));
+                Expect(FileAnswer(file));
                 Expect(MessageBoxAnswer(DialogResult.OK));
                 Click(editor, "rbbtnImport");
                 Assert.Equal(ObfuscatedStrings.DecodeString(960031704), Messages.Last());
                 Assert.Empty(editor.GetActiveSession().Objects);
             });
-            File.Delete(file);
+            Remove(file);
         }
 
         [Fact]

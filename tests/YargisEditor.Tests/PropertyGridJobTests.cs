@@ -136,7 +136,7 @@ namespace YargisEditor.Tests
         public void AWrongTextTypedIntoAConverterShowsTheGridsErrorAndKeepsTheOldValue()
         {
             var values = new Values();
-            Run(editor =>
+            RunEdit(editor =>
             {
                 editor.SelectObject(values);
                 RGB old = values.Rgb;
@@ -338,7 +338,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void StringsTakeASpriteFileOrMultiLineText()
         {
-            string png = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+            string png = TempFile(".png");
             using (var image = new System.Drawing.Bitmap(2, 3))
                 image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
             var sprite = new SpriteComponent();
@@ -346,7 +346,7 @@ namespace YargisEditor.Tests
             RunEdit(editor =>
             {
                 editor.SelectObject(sprite);
-                Expect(FileDialogAnswer(png));
+                Expect(FileAnswer(png));
                 ClickRowButton(editor, "File");
                 string[] file = sprite.File.Split(':');
                 Assert.Equal(Path.GetFileName(png), file[0]);
@@ -363,22 +363,22 @@ namespace YargisEditor.Tests
                 ClickRowButton(editor, "DeathScript");
                 Assert.Equal("line 1\nline 2", death.DeathScript);
             });
-            File.Delete(png);
+            Remove(png);
         }
 
         [Fact]
         public void EditorExportSavesItsDataToTheChosenFile()
         {
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dat");
+            string file = TempFile(".dat");
             var values = new Values();
             Run(editor =>
             {
                 editor.SelectObject(values);
-                Expect(FileDialogAnswer(file));
+                Expect(FileAnswer(file));
                 ClickRowButton(editor, "Export");
                 Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(file));
             });
-            File.Delete(file);
+            Remove(file);
         }
 
         [Fact]
