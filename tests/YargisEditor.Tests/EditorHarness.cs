@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -110,6 +111,8 @@ namespace YargisEditor.Tests
         /// <summary>Types the path into an open or save file dialog and confirms it.</summary>
         public static Func<Form, bool> FileDialogAnswer(string path)
         {
+            // Mono's file dialogs start in the user's desktop folder and refuse to confirm without it.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             return form =>
             {
                 ComboBox name = AllControls(form).OfType<ComboBox>().FirstOrDefault(c => c.DropDownStyle == ComboBoxStyle.DropDown);

@@ -44,7 +44,7 @@ namespace YargisEditor.Tests
                     Field<CheckBox>(form, "autoIncrementVersionCheckBox").Checked = false;
                     Field<Button>(form, "okButton").PerformClick();
                 })));
-                Expect(FileAnswer(png));
+                Expect(FileDialogAnswer(png));
                 Click(editor, "rbbtnLevelThumb");
                 Assert.Equal(new[] { 4, 3 }, new[] { preview.LevelPreview.Width, preview.LevelPreview.Height });
                 Assert.Equal(7, preview.Version);

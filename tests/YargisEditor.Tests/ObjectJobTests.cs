@@ -15,13 +15,6 @@ namespace YargisEditor.Tests
     /// <summary>The jobs of the Objects tab, run on entities made in the editor's session.</summary>
     public class ObjectJobTests
     {
-        /// <summary>Answers a file dialog with the path. Mono's file dialogs start in the user's desktop folder and refuse to confirm without it.</summary>
-        internal static Func<Form, bool> FileAnswer(string path)
-        {
-            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
-            return FileDialogAnswer(path);
-        }
-
         internal static void Click(object editor, string button)
         {
             Call(Field<Control>(editor, button), "OnClick", EventArgs.Empty);
@@ -205,9 +198,9 @@ namespace YargisEditor.Tests
                 Entity a = Make(editor, "a", 10);
                 a.GetComp<Primitive3D>().Alpha = 0.25f;
                 editor.SelectObject(a);
-                Expect(FileAnswer(file));
+                Expect(FileDialogAnswer(file));
                 Click(editor, "rbbtnExport");
-                Expect(FileAnswer(file));
+                Expect(FileDialogAnswer(file));
                 Click(editor, "rbbtnImport");
 
                 Entity back = session.GetSingleSelectedEntity();
@@ -227,7 +220,7 @@ namespace YargisEditor.Tests
             File.WriteAllText(file, "{ \"not\": \"entities\" }");
             Run(editor =>
             {
-                Expect(FileAnswer(file));
+                Expect(FileDialogAnswer(file));
                 Expect(MessageBoxAnswer(DialogResult.OK));
                 Click(editor, "rbbtnImport");
                 Assert.Equal(ObfuscatedStrings.DecodeString(960031704), Messages.Last());

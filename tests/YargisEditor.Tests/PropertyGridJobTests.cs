@@ -346,7 +346,7 @@ namespace YargisEditor.Tests
             RunEdit(editor =>
             {
                 editor.SelectObject(sprite);
-                Expect(FileAnswer(png));
+                Expect(FileDialogAnswer(png));
                 ClickRowButton(editor, "File");
                 string[] file = sprite.File.Split(':');
                 Assert.Equal(Path.GetFileName(png), file[0]);
@@ -374,7 +374,7 @@ namespace YargisEditor.Tests
             Run(editor =>
             {
                 editor.SelectObject(values);
-                Expect(FileAnswer(file));
+                Expect(FileDialogAnswer(file));
                 ClickRowButton(editor, "Export");
                 Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(file));
             });
