@@ -629,9 +629,10 @@ public sealed class EditorSession : GameSession {
 		x -= GetBorderLeft();
 		y -= GetBorderTop();
 		
-		// The distance past the previous grid line.
+		// The distance past the previous grid line. Y lies below the top border, so its remainder
+		// would be negative: it is taken from the grid line below instead.
 		float xDiff = x % GridSize;
-		float yDiff = y % GridSize;
+		float yDiff = (y % GridSize + GridSize) % GridSize;
 		
 		// Below this distance we round down, at or above it we round up.
 		float halfGrid = GridSize / 2.0f;
