@@ -289,15 +289,9 @@ public sealed class EditorSession : GameSession {
 									pickedPointIndex = selPointIndex;
 								}
 								// A hit on the single selected entity always wins over the
-								// smallest-size rule. The break only leaves the selection-point
-								// loop of this component, though, so later components and objects
-								// can still replace the pick. In that case pickedCenter keeps the
-								// center of the last smallest hit, not the selected entity's
-								// point.
+								// smallest-size rule.
 								if(GetSingleSelectedEntity() == Objects[i]) {
-									pickedIndex = i;
-									pickedPointIndex = selPointIndex;
-									break;
+									return new PickResult(Objects[i], selPointIndex, selectionPoints[selPointIndex].Center);
 								}
 							}
 						}
