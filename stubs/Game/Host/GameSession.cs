@@ -104,7 +104,7 @@ namespace Yargis
             MoveCamera();
         }
 
-        /// <summary>Runs the queued actions and the entities' components, moves the camera and ends the round or game when its time is up.</summary>
+        /// <summary>Runs the queued actions, the entities' components and the level's OnUpdate script, moves the camera and ends the round or game when its time is up.</summary>
         public virtual void Update()
         {
             Invoker.Update();
@@ -124,6 +124,7 @@ namespace Yargis
                 }
             }
             UpdateOrphanedComponents();
+            Level?.OnUpdate?.Run();
             MoveCamera();
 
             GameRules rules = Level == null ? null : Level.Rules;

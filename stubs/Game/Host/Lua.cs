@@ -34,6 +34,19 @@ namespace Yargis
             return new LuaRunner(code);
         }
 
+        /// <summary>Runs the script through Global.Lua; a script error is reported through ErrorHandler.</summary>
+        public void Run()
+        {
+            try
+            {
+                Global.Lua.DoString(Code ?? string.Empty, "LuaRunner");
+            }
+            catch (LuaScriptException e)
+            {
+                errorHandler?.Invoke(this, e);
+            }
+        }
+
         /// <summary>Writes the script error to the Lua debug output.</summary>
         public static void DefaultErrorHandler(object sender, LuaScriptException e)
         {
