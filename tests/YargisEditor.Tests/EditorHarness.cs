@@ -65,8 +65,15 @@ namespace YargisEditor.Tests
                 {
                     failure = failure ?? e;
                 }
-                // Closing asks nothing unless the script left unsaved changes.
-                editor.Close();
+                // What the script left unsaved is dropped: closing answers No to the unsaved-changes
+                // question (answers a failed script left unused are dropped first).
+                if (!editor.IsDisposed)
+                {
+                    answers.Clear();
+                    if (editor.editorActions.IsModified())
+                        Expect(MessageBoxAnswer(DialogResult.No));
+                    editor.Close();
+                }
             };
             answerTimer.Start();
             scriptTimer.Start();

@@ -52,22 +52,6 @@ namespace YargisEditor.Tests
             };
         }
 
-        /// <summary>Runs the script in the editor; what it leaves unsaved is dropped, so closing asks nothing even when an assertion failed.</summary>
-        internal static void Edit(Action<EditorContext> script)
-        {
-            Run(editor =>
-            {
-                try
-                {
-                    script(editor);
-                }
-                finally
-                {
-                    Call(editor.editorActions, "UnsetChangesToCache");
-                }
-            });
-        }
-
         internal static void Click(Control button)
         {
             Call(button, "OnClick", EventArgs.Empty);
@@ -109,7 +93,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void NewAsksFirstWithUnsavedChangesAndCancelKeepsEverything()
         {
-            Edit(editor =>
+            Run(editor =>
             {
                 Entity kept = AddEntity(editor, "Kept", 10f);
                 editor.SelectObject(kept);
@@ -139,7 +123,7 @@ namespace YargisEditor.Tests
         public void SaveAsThenSaveWritesTheLevelAndTheTitleShowsNameAndChanges()
         {
             string path = Path.Combine(Folder, "arena.json");
-            Edit(editor =>
+            Run(editor =>
             {
                 Entity alpha = AddEntity(editor, "Alpha", 100f);
                 Expect(FileDialogAnswer(path));
@@ -163,7 +147,7 @@ namespace YargisEditor.Tests
         public void OpenBringsBackTheSavedLevelWithTheSameEntities()
         {
             string path = Path.Combine(Folder, "round.json");
-            Edit(editor =>
+            Run(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
                 Entity alpha = AddEntity(editor, "Alpha", 100f);
@@ -205,7 +189,7 @@ namespace YargisEditor.Tests
         {
             string path = Path.Combine(Folder, "notes.json");
             File.WriteAllText(path, "shopping list: bread, milk");
-            Edit(editor =>
+            Run(editor =>
             {
                 Entity alpha = AddEntity(editor, "Alpha", 100f);
                 Expect(FileDialogAnswer(path));
@@ -233,7 +217,7 @@ namespace YargisEditor.Tests
             File.WriteAllText(locked, "old");
             File.SetAttributes(locked, FileAttributes.ReadOnly);
             Assert.True(new FileInfo(locked).IsReadOnly);
-            Edit(editor =>
+            Run(editor =>
             {
                 AddEntity(editor, "Zo\u00eb", 100f);
                 Expect(OverwriteAnswer(locked));

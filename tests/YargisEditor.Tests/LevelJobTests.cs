@@ -16,7 +16,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void LevelPropertiesShowTheLevelInTheGridForEditing()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 Level level = editor.GetActiveSession().Level;
                 Click(editor, "rbbtnLevelProperties");
@@ -33,7 +33,7 @@ namespace YargisEditor.Tests
             string png = TempFile(".png");
             using (var image = new System.Drawing.Bitmap(4, 3))
                 image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
-            RunEdit(editor =>
+            Run(editor =>
             {
                 LevelPreviewData preview = editor.GetActiveSession().Level.Preview;
                 Expect(FormAnswer<LevelPreviewDialog>(form => Later(form, () =>
@@ -60,7 +60,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void SearchFindsTextInTheSavedLevelPlainCaseSensitiveOrByRegex()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 Make(editor, "Alpha Rock", 0);
                 Make(editor, "rocket", 10);

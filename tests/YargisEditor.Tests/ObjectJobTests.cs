@@ -34,28 +34,6 @@ namespace YargisEditor.Tests
             Directory.Delete(Path.GetDirectoryName(file), true);
         }
 
-        /// <summary>
-        /// Runs the script and, when it left changes, answers the close prompt with No (answers a
-        /// failed script left unused are dropped first, so a failure cannot keep the window open).
-        /// </summary>
-        internal static void RunEdit(Action<EditorContext> script)
-        {
-            Run(editor =>
-            {
-                try
-                {
-                    script(editor);
-                }
-                finally
-                {
-                    var unused = typeof(EditorHarness).GetField("answers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
-                    unused.GetType().GetMethod("Clear").Invoke(unused, null);
-                    if (editor.editorActions.IsModified())
-                        Expect(MessageBoxAnswer(DialogResult.No));
-                }
-            });
-        }
-
         /// <summary>Runs the action from the dialog's own message loop, so a box it opens can be answered.</summary>
         internal static void Later(Control control, Action action)
         {
@@ -73,7 +51,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void NewEntityIsMadeFromTheFormOneSnapStepFromTheSpawnPointAndSelected()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
                 Vector3 spawn = editor.GetSpawnLocation(null);
@@ -109,7 +87,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void DeleteByButtonAndKeyRemovesTheSelection()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
                 Entity a = Make(editor, "a", 0), b = Make(editor, "b", 10);
@@ -126,7 +104,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void DuplicateByButtonAndCtrlUOffsetsTheCopyAndNamesItWithTheSuffix()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
                 Settings.Default.Edit_AppendCopy = true;
@@ -150,7 +128,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void MakeTypeAddsTheSelectionToTheSessionTypes()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
                 editor.SelectObject(Make(editor, "a", 0));
@@ -166,7 +144,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void EditTypesChangesTheTypesOnOkAndNothingOnCancel()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
                 // Cancel after a change asks whether to quit without saving; No leaves the types as they were.
@@ -192,7 +170,7 @@ namespace YargisEditor.Tests
         public void ExportWritesTheSelectionToATextFileThatImportsBackAsNewEntities()
         {
             string file = TempFile(".txt");
-            RunEdit(editor =>
+            Run(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
                 Entity a = Make(editor, "a", 10);
@@ -232,7 +210,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void CtrlCXAndVCopyCutAndPasteTheSelectionThroughTheClipboard()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
                 Entity a = Make(editor, "a", 10), b = Make(editor, "b", 20);
@@ -252,7 +230,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void TheComponentEditorWritesTheSelectionOnOkAndNotOnCancel()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 Entity a = Make(editor, "a", 10), b = Make(editor, "b", 20);
                 editor.SelectObjects(new[] { a, b });
@@ -277,7 +255,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void ATypeFromTheDragToCreatePanelDroppedOnTheViewportBecomesAnEntityThere()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
                 session.Types.Add(new Entity("Tower", CompFactory.World()));

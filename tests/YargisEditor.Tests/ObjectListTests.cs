@@ -25,7 +25,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void TheListShowsTheEntitiesFollowsAddsAndDeletesAndSortsByEachColumnBothWays()
         {
-            Edit(editor =>
+            Run(editor =>
             {
                 var list = Field<ListView>(editor, "listViewObjects");
                 AddEntity(editor, "Charlie", 1f);
@@ -53,7 +53,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void SelectedRowsShowInTheGridWithTheCountAndCtrlASelectsAll()
         {
-            Edit(editor =>
+            Run(editor =>
             {
                 var list = Field<ListView>(editor, "listViewObjects");
                 var grid = Field<PropertyGrid>(editor, "Properties");
@@ -80,7 +80,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void TheButtonsAndDraggingARowMoveTheSelectedEntity()
         {
-            Edit(editor =>
+            Run(editor =>
             {
                 var list = Field<ListView>(editor, "listViewObjects");
                 EntityList objects = editor.GetActiveSession().Objects;
@@ -114,7 +114,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void AGridEditMarksTheLevelModifiedAndUpdatesTheRow()
         {
-            Edit(editor =>
+            Run(editor =>
             {
                 var list = Field<ListView>(editor, "listViewObjects");
                 AddEntity(editor, "Alpha", 1f);

@@ -107,7 +107,7 @@ namespace YargisEditor.Tests
         public void ColoursAreTypedAsRgbOrHslTextOrPickedInTheColourDialog()
         {
             var values = new Values();
-            RunEdit(editor =>
+            Run(editor =>
             {
                 Entity a = Make(editor, "a", 0);
                 editor.SelectObject(values);
@@ -136,7 +136,7 @@ namespace YargisEditor.Tests
         public void AWrongTextTypedIntoAConverterShowsTheGridsErrorAndKeepsTheOldValue()
         {
             var values = new Values();
-            RunEdit(editor =>
+            Run(editor =>
             {
                 editor.SelectObject(values);
                 RGB old = values.Rgb;
@@ -169,7 +169,7 @@ namespace YargisEditor.Tests
         public void OrientationIsTypedAsTextAndPlacementIsRebuiltFromItsMembersText()
         {
             var values = new Values();
-            RunEdit(editor =>
+            Run(editor =>
             {
                 editor.SelectObject(values);
                 TypeInto(editor, "Orientation", "1, 0, 0; 0, 0, 1");
@@ -190,7 +190,7 @@ namespace YargisEditor.Tests
         {
             var values = new Values();
             var model = new ModelComponent();
-            RunEdit(editor =>
+            Run(editor =>
             {
                 editor.SelectObject(model);
                 TypeInto(editor, "SettingsCustom", "Additive, None, CullNone");
@@ -209,7 +209,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void ALuaScriptIsTypedIntoItsRowOrWrittenInTheLuaEditor()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 Level level = editor.GetActiveSession().Level;
                 editor.SelectObject(level);
@@ -228,7 +228,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void TheComponentListIsEditedInTheComponentEditor()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 Entity a = Make(editor, "a", 0);
                 editor.SelectObject(a);
@@ -249,7 +249,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void ChildEntitiesAreAddedInTheEntityEditor()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 Entity a = Make(editor, "a", 0);
                 editor.GetActiveSession().SessionObjectTypesStore.Add(new Entity("Turret", CompFactory.World()));
@@ -270,7 +270,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void ASelectorGetsItsCriteriaInTheCriteriaForm()
         {
-            RunEdit(editor =>
+            Run(editor =>
             {
                 var sphere = new SphereCollisionComponent(5);
                 Entity a = Make(editor, "a", 0);
@@ -292,7 +292,7 @@ namespace YargisEditor.Tests
         public void AnIDIsPickedFromTheOwnersChildrenAndIDListsInTheirForms()
         {
             var values = new Values();
-            RunEdit(editor =>
+            Run(editor =>
             {
                 Level level = editor.GetActiveSession().Level;
                 Entity a = Make(editor, "a", 0), shell = new Entity("Shell", CompFactory.World());
@@ -343,7 +343,7 @@ namespace YargisEditor.Tests
                 image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
             var sprite = new SpriteComponent();
             var death = new DeathComponent();
-            RunEdit(editor =>
+            Run(editor =>
             {
                 editor.SelectObject(sprite);
                 Expect(FileDialogAnswer(png));

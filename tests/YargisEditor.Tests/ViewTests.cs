@@ -116,7 +116,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void NudgeKeysMoveTheSelectionByAStepSnappedToTheGridAndOAndCtrlRWork()
         {
-            RunChanging(editor =>
+            Run(editor =>
             {
                 EditorSession s = editor.GetActiveSession();
                 Entity a = Place(editor, 49, 149), b = Place(editor, 50, 150);
@@ -157,7 +157,7 @@ namespace YargisEditor.Tests
         [Fact]
         public void TheViewportMousePicksBoxSelectsDragsAndTurns()
         {
-            RunChanging(editor =>
+            Run(editor =>
             {
                 EditorSession s = editor.GetActiveSession();
                 Press(editor, Keys.Home);
@@ -205,22 +205,6 @@ namespace YargisEditor.Tests
                 Assert.Equal(MathHelper.TwoPi - Math.Atan2(50, 100), d.GetComp<WorldComponent>().World.Rotation.Z, 0.01);
                 Pump(100);
                 At((float)Math.Sin(0.5), (float)Math.Cos(0.5), 0, s.Camera.Up);
-            });
-        }
-
-        /// <summary>Runs a script that leaves the level changed: closing it answers No to the unsaved-changes prompt, even when the script fails.</summary>
-        private static void RunChanging(Action<EditorContext> script)
-        {
-            Run(editor =>
-            {
-                try
-                {
-                    script(editor);
-                }
-                finally
-                {
-                    Expect(MessageBoxAnswer(DialogResult.No));
-                }
             });
         }
 
