@@ -150,6 +150,12 @@ namespace YargisEditor.Tests
             return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(target);
         }
 
+        /// <summary>Clicks a button of the editor (a field such as "rbbtnNew") as the user does: its Click event, with the handler the editor wired.</summary>
+        public static void Click(object owner, string button)
+        {
+            Call(Field<Control>(owner, button), "OnClick", EventArgs.Empty);
+        }
+
         /// <summary>Calls a non-public method, e.g. a key handler: Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Delete)).</summary>
         public static object Call(object target, string name, params object[] args)
         {

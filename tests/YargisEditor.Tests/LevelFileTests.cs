@@ -8,6 +8,7 @@ using PlazSharp.Serialization;
 using Xunit;
 using Yargis;
 using Yargis.Components;
+using YargisEditor.UI.Utility;
 using static YargisEditor.Tests.EditorHarness;
 
 namespace YargisEditor.Tests
@@ -60,23 +61,9 @@ namespace YargisEditor.Tests
         /// <summary>Sets a row of the property grid, found by its label, as the grid does when the user enters a value.</summary>
         internal static void SetGridValue(EditorContext editor, string label, object value)
         {
-            var grid = Field<PropertyGrid>(editor, "Properties");
-            GridItem root = grid.SelectedGridItem;
-            while (root.Parent != null)
-                root = root.Parent;
-            GridItem row = All(root).First(g => g.Label == label);
+            GridItem row = Field<PropertyGrid>(editor, "Properties").GetPropertyByLabel(label);
             var arguments = new object[] { value, null };
             Assert.True((bool)row.GetType().GetMethod("SetValue").Invoke(row, arguments), (string)arguments[1]);
-        }
-
-        private static System.Collections.Generic.IEnumerable<GridItem> All(GridItem item)
-        {
-            foreach (GridItem child in item.GridItems)
-            {
-                yield return child;
-                foreach (GridItem grandChild in All(child))
-                    yield return grandChild;
-            }
         }
 
         /// <summary>New and Open reload the settings into the controls; the grid width combo holds hidden texts, so that reports a parse error.</summary>

@@ -15,11 +15,6 @@ namespace YargisEditor.Tests
     /// <summary>The jobs of the Objects tab, run on entities made in the editor's session.</summary>
     public class ObjectJobTests
     {
-        internal static void Click(object editor, string button)
-        {
-            Call(Field<Control>(editor, button), "OnClick", EventArgs.Empty);
-        }
-
         /// <summary>
         /// A path in a new folder of its own, removed by Remove: Mono's file dialog can hang on close
         /// while it makes thumbnails of the pictures in the folder it shows, so no picture is left behind.

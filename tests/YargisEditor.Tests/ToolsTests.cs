@@ -14,12 +14,6 @@ namespace YargisEditor.Tests
 {
     public class ToolsTests
     {
-        /// <summary>Clicks a ribbon button as the user does: its Click event, with the handler the editor wired.</summary>
-        private static void Click(EditorContext editor, string button)
-        {
-            Call(Field<RibbonButton>(editor, button), "OnClick", EventArgs.Empty);
-        }
-
         /// <summary>Starts the editor with the debug buttons setting on (the harness resets the settings at start; this one is kept).</summary>
         private static void RunWithDebugButtons(Action<EditorContext> script)
         {
