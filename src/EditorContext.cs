@@ -2171,6 +2171,11 @@ public sealed class EditorContext : Form
         gameViewport.MouseEnter += new EventHandler(PictureBox_Click);
         gameViewport.MouseMove += new MouseEventHandler(PictureBoxGraphicsControl_MouseMove);
         gameViewport.MouseUp += new MouseEventHandler(PictureBoxGraphicsControl_MouseUp);
+        // Under Mono the viewport holds the focus itself (see PictureBox_Click), so it hands its
+        // keys on to the window's handlers.
+        gameViewport.KeyDown += delegate(object sender, KeyEventArgs e) { OnKeyDown(e); };
+        gameViewport.KeyPress += delegate(object sender, KeyPressEventArgs e) { OnKeyPress(e); };
+        gameViewport.KeyUp += delegate(object sender, KeyEventArgs e) { OnKeyUp(e); };
         // 
         // cbCapture_AreaOnly
         // 
@@ -3406,6 +3411,9 @@ public sealed class EditorContext : Form
     private void PictureBox_Click(object sender, EventArgs e)
     {
         this.ActiveControl = null;
+        // Mono ignores a null ActiveControl; the viewport takes the focus instead (on .NET it
+        // cannot, and the window keeps it).
+        gameViewport.Focus();
         this.PictureBox_FinishMouseMode();
     }
 

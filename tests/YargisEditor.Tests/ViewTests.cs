@@ -114,6 +114,21 @@ namespace YargisEditor.Tests
         }
 
         [Fact]
+        public void TheViewportTakesTheFocusWhenTheMouseEntersAndHandsItsKeysToTheEditor()
+        {
+            Run(editor =>
+            {
+                Call(editor.gameViewport, "OnMouseEnter", EventArgs.Empty);
+                Pump(100);
+                Assert.True(editor.gameViewport.Focused);
+                EditorSession s = editor.GetActiveSession();
+                s.CurrentCameraLocation = new Vector3(500, 500, 800);
+                Call(editor.gameViewport, "OnKeyDown", new KeyEventArgs(Keys.Home));
+                At(0, 0, 3000, s.CurrentCameraLocation);
+            });
+        }
+
+        [Fact]
         public void NudgeKeysMoveTheSelectionByAStepSnappedToTheGridAndOAndCtrlRWork()
         {
             Run(editor =>
