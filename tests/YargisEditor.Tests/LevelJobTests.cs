@@ -53,6 +53,17 @@ namespace YargisEditor.Tests
                 Assert.False(preview.AutoGenerateLevelPreview);
                 Assert.False(preview.AutoIncrementVersion);
                 Assert.True(editor.editorActions.IsModified());
+
+                // Remove, then OK: the level keeps no preview and takes the description typed.
+                Expect(FormAnswer<LevelPreviewDialog>(form => Later(form, () =>
+                {
+                    Field<Button>(form, "removePreviewButton").PerformClick();
+                    Field<TextBox>(form, "descriptionTextBox").Text = "No picture";
+                    Field<Button>(form, "okButton").PerformClick();
+                })));
+                Click(editor, "rbbtnLevelThumb");
+                Assert.Null(preview.LevelPreview);
+                Assert.Equal("No picture", preview.Description);
             });
             Remove(png);
         }

@@ -78,9 +78,11 @@ namespace XEL
 
     public static class GraphicsExtensions
     {
-        /// <summary>An independent texture with the same size and pixels.</summary>
+        /// <summary>An independent texture with the same size and pixels; null for no texture.</summary>
         public static Texture2D Copy(this Texture2D texture)
         {
+            if (texture == null)
+                return null;
             Texture2D copy = new Texture2D(texture.Device, texture.Width, texture.Height);
             Array.Copy(texture.Pixels, copy.Pixels, texture.Pixels.Length);
             return copy;
