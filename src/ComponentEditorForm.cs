@@ -437,8 +437,8 @@ public sealed class ComponentEditorForm : IEditorForm {
         // The editor works on a fresh instance made from the passed entity, not on the entity
         // itself, so Cancel leaves the original untouched; GetValue hands back this instance.
         SetEntity((value as Entity).CreateInstance());
-        // Clears the components on the new instance before the list and preview are filled from
-        // it.
+        // Releases the run-time state of the new instance's components (the components and their
+        // data stay) before the list and preview are filled from it.
         GetEntity().Components.Destroy();
 
         m_serviceProvider = edSvc;
@@ -641,7 +641,8 @@ public sealed class ComponentEditorForm : IEditorForm {
 
         // Changed is only set when at least one component was pasted; an empty list leaves it as
         // it was.
-        Changed = setChanged;
+        if (setChanged)
+            Changed = true;
     }
 
     private void avalChoices_DoubleClick(object sender, EventArgs e) {
@@ -691,12 +692,12 @@ public sealed class ComponentEditorForm : IEditorForm {
     }
 
     /// <summary>
-    /// Properties changed in the grid are written straight into the component object, and
-    /// OnDeserialize lets it rebuild any state that depends on them.
+    /// Properties changed in the grid are written straight into the selected components, and
+    /// OnDeserialize lets each rebuild any state that depends on them.
     /// </summary>
     private void availComponentsProperties_PropertyValueChanged(object s, PropertyValueChangedEventArgs e) {
-        if (availComponentsProperties.SelectedObject != null) {
-            ((availComponentsProperties.SelectedObject as IGameSerializable)).OnDeserialize();
+        foreach (object selected in availComponentsProperties.SelectedObjects) {
+            ((selected as IGameSerializable)).OnDeserialize();
         }
 
         // The list is sorted and shows each component's text, so the changed items are refreshed

@@ -233,8 +233,8 @@ public sealed class ComponentEditorForm2 : Form
 			originalValues[j] = new Dictionary<string, Primitive3D>(originalValues[0].Count);
 			referenceValues[j] = new Dictionary<string, Primitive3D>(referenceValues[0].Count);
 			int num = 0;
-			// The valid check in the loop condition stops the scan at the first unknown name.
-			// Duplicates within this entity still throw from Add.
+			// The scan stops at the first unknown name, or at a name seen twice in this entity
+			// before Add, which would throw on it.
 			for (int k = 0; k < entities[j].Components.Count && valid; k++)
 			{
 				Primitive3D primitive3D2 = entities[j].Components[k] as Primitive3D;
@@ -242,9 +242,10 @@ public sealed class ComponentEditorForm2 : Form
 				{
 					continue;
 				}
-				if (!hashSet.Contains(primitive3D2.Name))
+				if (!hashSet.Contains(primitive3D2.Name) || referenceValues[j].ContainsKey(primitive3D2.Name))
 				{
 					valid = false;
+					break;
 				}
 				num++;
 				referenceValues[j].Add(primitive3D2.Name, primitive3D2);

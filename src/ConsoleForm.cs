@@ -385,9 +385,8 @@ public sealed class ConsoleForm : Form
 
         public override void Write(byte[] buffer, int offset, int count)
         {
-            // Bytes are decoded with the system default encoding, so this matches the writer only
-            // when both use the same encoding.
-            string str = System.Text.Encoding.Default.GetString(buffer, offset, count);
+            // Bytes are decoded as UTF-8, the encoding of the StreamWriter that writes them.
+            string str = System.Text.Encoding.UTF8.GetString(buffer, offset, count);
 
             this.bufferedWrite.Append(str);
         }

@@ -111,6 +111,7 @@ public sealed class CriteriaSelectionForm : IEditorForm
             throw new NotImplementedException("That editing object is not implemented.");
 
         availableCritList.BeginUpdate();
+        availableCritList.Items.Clear();
 
         //Fill in the available criteria.
         for (int q = 0; q < ModLoader.SearchAssemblies.Count + 1; q++)

@@ -3235,8 +3235,8 @@ public sealed class EditorContext : Form
     /// <returns>The location with Z set to 0</returns>
     internal Vector3 GetSpawnLocation(Entity loc)
     {
-        // Uses, in order: the given entity's location, the average of the selected entities, or
-        // the camera's ground point. Selected (10,0) and (30,0) give (20,0). Z is always set to 0.
+        // Uses, in order: the given entity's location, the average of the selected entities that
+        // have one, or the camera's ground point. Selected (10,0) and (30,0) give (20,0). Z is always set to 0.
         Vector3 oldLoc = Vector3.Zero;
         if (loc != null)
         {
@@ -3246,18 +3246,18 @@ public sealed class EditorContext : Form
         else if (GetActiveSession().SelectedEntities != null)
         {
             //Get the location of the selected objects
-            bool hasLocation = false;
+            int located = 0;
             for (int i = 0; i < GetActiveSession().SelectedEntities.Count; i++)
             {
                 var wc = GetActiveSession().SelectedEntities[i].GetComp<WorldComponent>();
                 if (wc != null)
                 {
                     oldLoc += wc.Location;
-                    hasLocation = true;
+                    located++;
                 }
             }
-            if (!hasLocation) oldLoc = GetActiveSession().GetCameraGroundLocation();
-            else oldLoc /= GetActiveSession().SelectedEntities.Count;
+            if (located == 0) oldLoc = GetActiveSession().GetCameraGroundLocation();
+            else oldLoc /= located;
         }
         else oldLoc = GetActiveSession().GetCameraGroundLocation();
         oldLoc.Z = 0;

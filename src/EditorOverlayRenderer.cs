@@ -133,7 +133,8 @@ static class EditorOverlayRenderer
 
     // Initialize
     texture = new Microsoft.Xna.Framework.Graphics.Texture2D(Global.Game.GraphicsDevice, 1, 1);
-    // This one-pixel texture is filled but never passed to a draw call here.
+    // This one-pixel texture is filled but never passed to a draw call here; it is disposed
+    // before this returns.
     texture.SetData<Microsoft.Xna.Framework.Color>(new Microsoft.Xna.Framework.Color[1] { c });
 
 
@@ -182,6 +183,7 @@ static class EditorOverlayRenderer
     {
       c = Color.LightSkyBlue;
       c *= session.UpperFraction;
+      texture.Dispose();
       texture = new Microsoft.Xna.Framework.Graphics.Texture2D(Global.Game.GraphicsDevice, 1, 1);
       texture.SetData<Microsoft.Xna.Framework.Color>(new Microsoft.Xna.Framework.Color[1] { c });
       Draw3D.DrawCross3D(session.Camera,
@@ -207,6 +209,7 @@ static class EditorOverlayRenderer
                     new Vector3((float)session.Level.Borders.right, (float)session.Level.Borders.bottom, 0)
                     );
     }
+    texture.Dispose();
 
     Xel.Graphics.SpriteBatch.End();
   }

@@ -176,10 +176,10 @@ public sealed class EntityEditorForm : IEditorForm
         // kept here and selected again afterwards.
         var retain = 
             SelectedObject;
-        // Because the display is reversed, -1 in Objects is meant to show as a step up in the
-        // list; childDown uses +1 for the same reason.
+        // The list is built in reverse of Objects, so +1 in Objects is a step up in it;
+        // childDown uses -1 for the same reason.
         m_TempObject.Objects.MoveInList(
-            SelectedObject, -1);
+            SelectedObject, 1);
 
         this.UpdateChildrenList();
         this.childrenList.SelectedItem = retain;
@@ -239,7 +239,7 @@ public sealed class EntityEditorForm : IEditorForm
     {
         var retain = 
             SelectedObject;
-        m_TempObject.Objects.MoveInList(SelectedObject, 1);
+        m_TempObject.Objects.MoveInList(SelectedObject, -1);
 
         this.UpdateChildrenList();
         this.childrenList.SelectedItem = retain;

@@ -197,6 +197,7 @@ public sealed class EntityEditorForm2 : Form
                             t.SaveAsPng(ms, t.Width, t.Height);
                             data = Convert.ToBase64String(ms.ToArray());
                         }
+                        t.Dispose();
                         iNew = new SpriteComponent() {
                             File = fi.Name.Replace(',', '_') + "," + data
                         };
@@ -276,7 +277,15 @@ public sealed class EntityEditorForm2 : Form
     /// <param name="sender">The object that was updated.</param>
     /// <param name="e">The arguments for this event.</param>
     private void HandleUpdate(Object sender, EventArgs e) {
-        this.SetEntity(this.GenerateEntity());
+        // A number still being typed, such as "-" or ".", does not parse; the entity stays as it
+        // was until it does.
+        Entity current = this.GetEntity();
+        try {
+            this.SetEntity(this.GenerateEntity());
+        } catch (FormatException) {
+            this.SetEntity(current);
+            return;
+        }
         this.iOptionsField.SetValue(this.GetEntity());
         this.iOptionsField.SelectAvailableItem(this.GetEntity().GetComp<IEditorSelectable>());
         this.iOptionsField.UpdateFieldWithCurrentValue();
@@ -345,11 +354,16 @@ public sealed class EntityEditorForm2 : Form
         this.btn_OK.Text = "&OK";
         this.btn_OK.UseVisualStyleBackColor = true;
         this.btn_OK.Click += new System.EventHandler((Object s, EventArgs e) => {
+            // The fields are checked by building an entity from them; the entity kept is the one
+            // the fields and the optional features panel have edited.
+            Entity edited = this.GetEntity();
             try {
                 this.GenerateEntity();
             } catch (Exception ex) {
                 MessageBox.Show(this, "Untable to process: " + ex.Message, "Cannot Process", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
+            } finally {
+                this.SetEntity(edited);
             }
             this.DialogResult = DialogResult.OK;
             this.Close();
@@ -539,6 +553,7 @@ public sealed class EntityEditorForm2 : Form
         this.tb_Speed.Size = new System.Drawing.Size(100, 20);
         this.tb_Speed.TabIndex = 14;
         this.tb_Speed.Text = "1";
+        this.tb_Speed.TextChanged += new System.EventHandler(this.HandleUpdate);
         this.tb_Speed.Validating += new System.ComponentModel.CancelEventHandler(this.HandleInvalidInput);
         this.tb_Speed.Validated += new System.EventHandler(this.HandleValidInput);
         // 
@@ -575,6 +590,7 @@ public sealed class EntityEditorForm2 : Form
         this.cb_DefaultAI.TabIndex = 17;
         this.cb_DefaultAI.Text = "Default AI rules";
         this.cb_DefaultAI.UseVisualStyleBackColor = true;
+        this.cb_DefaultAI.CheckedChanged += new System.EventHandler(this.HandleUpdate);
         // 
         // cb_AvailableInBuild
         // 
@@ -585,6 +601,7 @@ public sealed class EntityEditorForm2 : Form
         this.cb_AvailableInBuild.TabIndex = 15;
         this.cb_AvailableInBuild.Text = "Available in Layer";
         this.cb_AvailableInBuild.UseVisualStyleBackColor = true;
+        this.cb_AvailableInBuild.CheckedChanged += new System.EventHandler(this.HandleUpdate);
         // 
         // label12
         // 
@@ -603,6 +620,7 @@ public sealed class EntityEditorForm2 : Form
         this.tb_PowerGeneration.Size = new System.Drawing.Size(36, 20);
         this.tb_PowerGeneration.TabIndex = 13;
         this.tb_PowerGeneration.Text = "0";
+        this.tb_PowerGeneration.TextChanged += new System.EventHandler(this.HandleUpdate);
         this.tb_PowerGeneration.Validating += new System.ComponentModel.CancelEventHandler(this.HandleInvalidInput);
         this.tb_PowerGeneration.Validated += new System.EventHandler(this.HandleValidInput);
         // 
@@ -614,6 +632,7 @@ public sealed class EntityEditorForm2 : Form
         this.tb_MaxHP.Size = new System.Drawing.Size(100, 20);
         this.tb_MaxHP.TabIndex = 11;
         this.tb_MaxHP.Text = "10";
+        this.tb_MaxHP.TextChanged += new System.EventHandler(this.HandleUpdate);
         this.tb_MaxHP.Validating += new System.ComponentModel.CancelEventHandler(this.HandleInvalidInput);
         this.tb_MaxHP.Validated += new System.EventHandler(this.HandleValidInput);
         // 
@@ -625,6 +644,7 @@ public sealed class EntityEditorForm2 : Form
         this.tb_Mass.Size = new System.Drawing.Size(100, 20);
         this.tb_Mass.TabIndex = 10;
         this.tb_Mass.Text = "100";
+        this.tb_Mass.TextChanged += new System.EventHandler(this.HandleUpdate);
         this.tb_Mass.Validating += new System.ComponentModel.CancelEventHandler(this.HandleInvalidInput);
         this.tb_Mass.Validated += new System.EventHandler(this.HandleValidInput);
         // 
@@ -636,6 +656,7 @@ public sealed class EntityEditorForm2 : Form
         this.tb_MaxPower.Size = new System.Drawing.Size(40, 20);
         this.tb_MaxPower.TabIndex = 12;
         this.tb_MaxPower.Text = "100";
+        this.tb_MaxPower.TextChanged += new System.EventHandler(this.HandleUpdate);
         this.tb_MaxPower.Validating += new System.ComponentModel.CancelEventHandler(this.HandleInvalidInput);
         this.tb_MaxPower.Validated += new System.EventHandler(this.HandleValidInput);
         // 
@@ -679,7 +700,7 @@ public sealed class EntityEditorForm2 : Form
         // 
         // ofd_Open
         // 
-        this.ofd_Open.Filter = "All known files|*.midi;*.mid;*.ogg;*.mp3;wav|All files (*.*)|*.*";
+        this.ofd_Open.Filter = "All known files|*.png;*.jpg;*.jpeg;*.gif;*.bmp|All files (*.*)|*.*";
         // 
         // label4
         // 
@@ -697,6 +718,7 @@ public sealed class EntityEditorForm2 : Form
         this.tb_Name.Size = new System.Drawing.Size(100, 20);
         this.tb_Name.TabIndex = 1;
         this.tb_Name.Text = "(ID Not Set)";
+        this.tb_Name.TextChanged += new System.EventHandler(this.HandleUpdate);
         // 
         // ep_Errors
         // 

@@ -156,6 +156,10 @@ public sealed class LevelFileManager
                             }
                             else
                                 SaveLevel();
+                            // A save that failed (its error was shown) leaves the level modified,
+                            // so the action is aborted too.
+                            if (IsModified())
+                                result = true;
                         }
                         break;
 
@@ -229,11 +233,11 @@ public sealed class LevelFileManager
         {
             DisposeExistingLevel();
 
-            var levelText = System.IO.File.ReadAllText(path);
-
             // Once the session is null, the catch block can tell whether a new session was
-            // installed before the failure.
+            // installed before the failure, a file that cannot be read included.
             Global.Session = null; // Just in case
+
+            var levelText = System.IO.File.ReadAllText(path);
 
             var newLevelSession = new EditorSession();
             newLevelSession.Players.Add(Global.ActivePlayer);

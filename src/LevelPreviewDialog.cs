@@ -175,18 +175,18 @@ public sealed class LevelPreviewDialog : Form
 		{
 			if (this.openPreviewDialog.ShowDialog(this) == DialogResult.OK)
 			{
-				using (FileStream fileStream = new FileStream(this.openPreviewDialog.FileName, FileMode.Open, FileAccess.Read))
+				try
 				{
-					try
+					using (FileStream fileStream = new FileStream(this.openPreviewDialog.FileName, FileMode.Open, FileAccess.Read))
 					{
 						this.SetPreview(Texture2D.FromStream(Global.Game.GraphicsDevice, fileStream));
 						this.autoGeneratePreviewCheckBox.Checked = false;
 						this.UpdateNewPreview();
 					}
-					catch (Exception exception)
-					{
-						MessageBox.Show(this, string.Concat("Couldn't load file: ", exception.Message), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
-					}
+				}
+				catch (Exception exception)
+				{
+					MessageBox.Show(this, string.Concat("Couldn't load file: ", exception.Message), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 				}
 			}
 		};
@@ -262,9 +262,9 @@ public sealed class LevelPreviewDialog : Form
 		this.versionNumericUpDown.Location = new Point(10, 20);
 		this.versionNumericUpDown.Maximum = new decimal(new int[]
 			{
-				-1,
-				-1,
-				-1,
+				int.MaxValue,
+				0,
+				0,
 				0
 			});
 		this.versionNumericUpDown.Name = "version_nud";
@@ -369,7 +369,8 @@ public sealed class LevelPreviewDialog : Form
 
 	/// <summary>
 	/// Round-trips through PNG because the texture cannot be handed to GDI+ directly. A null
-	/// texture gives null, and the caller owns the returned Bitmap.
+	/// texture gives null, and the caller owns the returned Bitmap, a copy that does not need the
+	/// stream it was read from.
 	/// </summary>
 	public Image ToImage(Texture2D texture)
 	{
@@ -379,7 +380,10 @@ public sealed class LevelPreviewDialog : Form
 			using (MemoryStream memoryStream = new MemoryStream())
 			{
 				texture.SaveAsPng(memoryStream, texture.Width, texture.Height);
-				image = new Bitmap(memoryStream);
+				using (Bitmap decoded = new Bitmap(memoryStream))
+				{
+					image = new Bitmap(decoded);
+				}
 			}
 		}
 		return image;

@@ -25,8 +25,8 @@ public sealed class OpacityDialog : Form
     {
         this.InitializeComponent();
         // The track bar holds transparency in 25 steps: opacity 1 gives 0, and opacity 0.6 gives
-        // 10.
-        this.trackBarOpacity.Value = (int)((1f - opacity) * 25f);
+        // 10 (rounded, as the float product is just under 10).
+        this.trackBarOpacity.Value = (int)Math.Round((1f - opacity) * 25f);
     }
 
     protected override void Dispose(bool disposing)
@@ -125,12 +125,12 @@ internal sealed class EditorAttributeDescriptor2 : CustomTypeDescriptor
     internal EditorAttributeDescriptor2(Type type, ICustomTypeDescriptor parent)
       : base(parent)
     {
-        this.AssemblyQualifiedName = type.AssemblyQualifiedName;
+        this.AssemblyQualifiedName = type.Assembly.FullName;
     }
 
     public override AttributeCollection GetAttributes()
     {
-        // The editor type name is combined with the given type's assembly-qualified name.
+        // The editor type name is qualified with the given type's assembly name.
         var attr = new EditorAttribute("YargisEditor.GUI.OpacitySetEditor, " + this.AssemblyQualifiedName,
                                        typeof(System.Drawing.Design.UITypeEditor));
         AttributeCollection atts = base.GetAttributes();

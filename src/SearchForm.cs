@@ -48,6 +48,20 @@ public sealed partial class SearchForm : Form
 			string query = this.searchTextBox.Text;
 			if (!string.IsNullOrEmpty(query))
 			{
+				// A regular expression that does not parse is reported before anything is searched,
+				// so the results list stays as it was.
+				if (this.regexCheckBox.Checked)
+				{
+					try
+					{
+						new Regex(query);
+					}
+					catch (ArgumentException exception)
+					{
+						MessageBox.Show(this, exception.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+						return;
+					}
+				}
 				// Saves and serializes first, so the search sees the current edits rather than the
 				// last stored state of the level.
 				this.GetSession().SaveToLevel();

@@ -132,6 +132,19 @@ namespace YargisEditor.Tests
             };
         }
 
+        /// <summary>Like FileDialogAnswer, but the file is removed once the dialog has taken it, so it cannot be read.</summary>
+        public static Func<Form, bool> VanishingFileAnswer(string path)
+        {
+            Func<Form, bool> answer = FileDialogAnswer(path);
+            return form =>
+            {
+                if (!answer(form))
+                    return false;
+                File.Delete(path);
+                return true;
+            };
+        }
+
         /// <summary>Hands the dialog, of the given type, to the action; the action closes it.</summary>
         public static Func<Form, bool> FormAnswer<T>(Action<T> answer) where T : Form
         {

@@ -190,6 +190,16 @@ namespace YargisEditor.Tests
                 Assert.Equal(new Vector3(100f, 200f, 0f), kept.GetComp<WorldComponent>().Location);
                 Assert.Equal(EditorStrings.File_SaveLoad_NoName + "960031212", editor.Text);
                 Assert.Equal(1, Field<ListView>(editor, "listViewObjects").VirtualListSize);
+
+                // A file that cannot be read (gone once chosen) also shows the error and keeps the level.
+                string gone = Path.Combine(Folder, "gone.json");
+                File.WriteAllText(gone, "{}");
+                Expect(VanishingFileAnswer(gone));
+                Expect(MessageBoxAnswer(DialogResult.OK));
+                Call(editor, "OnKeyDown", new KeyEventArgs(Keys.Control | Keys.O));
+                Assert.StartsWith(EditorStrings.FileOpenError_GenericExceptionMessage, Messages.Last());
+                Assert.Equal(alpha.ID, Assert.Single(editor.GetActiveSession().Objects).ID);
+                Assert.Equal(1, Field<ListView>(editor, "listViewObjects").VirtualListSize);
                 editor.SelectObject(kept);
                 SetGridValue(editor, "Name", "Alpha2");
                 Assert.EndsWith(Marker + "960031212", editor.Text);
@@ -206,13 +216,26 @@ namespace YargisEditor.Tests
             Assert.True(new FileInfo(locked).IsReadOnly);
             Run(editor =>
             {
-                AddEntity(editor, "Zo\u00eb", 100f);
+                Entity zoe = AddEntity(editor, "Zoe", 100f);
                 Expect(OverwriteAnswer(locked));
                 Expect(MessageBoxAnswer(DialogResult.OK));
                 Expect(MessageBoxAnswer(DialogResult.OK));
                 Field<ToolStripMenuItem>(editor, "saveAsToolStripMenuItem").PerformClick();
                 Assert.Equal(EditorStrings.SaveLoad_LevelIsReadonlyMessage, Messages.Last());
                 Assert.Equal("old", File.ReadAllText(locked));
+
+                // Yes to saving before New: the refused save keeps the changed level and New stops.
+                editor.SelectObject(zoe);
+                SetGridValue(editor, "Name", "Zo\u00eb");
+                EditorSession session = editor.GetActiveSession();
+                Expect(MessageBoxAnswer(DialogResult.Yes));
+                Expect(MessageBoxAnswer(DialogResult.OK));
+                ExpectGridWidthError();
+                Click(Field<Control>(editor, "rbbtnNew"));
+                Assert.Equal(EditorStrings.SaveLoad_LevelIsReadonlyMessage, Messages[Messages.Count - 2]);
+                Assert.Same(session, editor.GetActiveSession());
+                Assert.Equal("Zo\u00eb", Assert.Single(session.Objects).Name);
+                Assert.EndsWith(Marker + "960031212", editor.Text);
 
                 Expect(FileDialogAnswer(named));
                 Expect(MessageBoxAnswer(DialogResult.OK));

@@ -33,19 +33,26 @@ namespace YargisEditor.Tests
             string png = TempFile(".png");
             using (var image = new System.Drawing.Bitmap(4, 3))
                 image.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+            // A picture that is gone when the dialog reads it shows the load error; the next is taken.
+            string gone = Path.Combine(Path.GetDirectoryName(png), "gone.png");
+            File.WriteAllText(gone, "soon removed");
             Run(editor =>
             {
                 LevelPreviewData preview = editor.GetActiveSession().Level.Preview;
                 Expect(FormAnswer<LevelPreviewDialog>(form => Later(form, () =>
                 {
                     Field<Button>(form, "browsePreviewButton").PerformClick();
+                    Field<Button>(form, "browsePreviewButton").PerformClick();
                     Field<NumericUpDown>(form, "versionNumericUpDown").Value = 7;
                     Field<TextBox>(form, "descriptionTextBox").Text = "Two asteroids";
                     Field<CheckBox>(form, "autoIncrementVersionCheckBox").Checked = false;
                     Field<Button>(form, "okButton").PerformClick();
                 })));
+                Expect(VanishingFileAnswer(gone));
+                Expect(MessageBoxAnswer(DialogResult.OK));
                 Expect(FileDialogAnswer(png));
                 Click(editor, "rbbtnLevelThumb");
+                Assert.StartsWith("Couldn't load file: ", Messages.Last());
                 Assert.Equal(new[] { 4, 3 }, new[] { preview.LevelPreview.Width, preview.LevelPreview.Height });
                 Assert.Equal(7, preview.Version);
                 Assert.Equal("Two asteroids", preview.Description);
@@ -92,6 +99,10 @@ namespace YargisEditor.Tests
                 Assert.All(plain, r => Assert.EndsWith("Name", r[0]));
                 Assert.Equal(new[] { "Alpha Rock" }, find("Rock", true, false).Select(r => r[1]));
                 Assert.Equal(new[] { "rocket" }, find("^ro.*et$", true, true).Select(r => r[1]));
+                // A regular expression that does not parse is reported, and the results stay.
+                Expect(MessageBoxAnswer(DialogResult.OK));
+                Assert.Equal(new[] { "rocket" }, find("(ro", false, true).Select(r => r[1]));
+                Assert.NotEmpty(Messages.Last());
                 search.Close();
 
                 Click(editor, "rbbtnLevelInfo");

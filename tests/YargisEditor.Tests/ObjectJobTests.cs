@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -61,6 +62,13 @@ namespace YargisEditor.Tests
                     Field<TextBox>(form, "tb_Speed").Text = "3";
                     Field<CheckBox>(form, "cb_AvailableInBuild").Checked = true;
                     Field<CheckBox>(form, "cb_DefaultAI").Checked = true;
+                    // An edit in the optional features panel (its grid over the selected part) is kept by OK.
+                    ComponentEditorPanel panel = Field<ComponentEditorPanel>(form, "iOptionsField");
+                    ListBox parts = Field<ListBox>(panel, "itemsList");
+                    parts.ClearSelected();
+                    parts.SelectedItem = parts.Items.OfType<DeathComponent>().Single();
+                    object shown = Field<PropertyGrid>(panel, "fieldGrid").SelectedObject;
+                    TypeDescriptor.GetProperties(shown)["DeathScript"].SetValue(shown, "boom");
                     Field<Button>(form, "btn_OK").PerformClick();
                 }));
                 Click(editor, "rbbtnNewEntity");
@@ -74,6 +82,7 @@ namespace YargisEditor.Tests
                 Assert.Equal(3, rock.GetComp<SpeedComponent>().Value);
                 Assert.NotNull(rock.GetComp<SlotManager>());
                 Assert.NotNull(rock.GetComp<EnhancedAIComponent>());
+                Assert.Equal("boom", rock.GetComp<DeathComponent>().DeathScript);
                 Assert.Equal(spawn + new Vector3(step, -step, 0), rock.GetComp<WorldComponent>().Location);
                 Assert.Same(rock, session.GetSingleSelectedEntity());
             });
@@ -142,22 +151,27 @@ namespace YargisEditor.Tests
             Run(editor =>
             {
                 EditorSession session = editor.GetActiveSession();
-                // Cancel after a change asks whether to quit without saving; No leaves the types as they were.
-                Expect(FormAnswer<EntityListEditorForm>(form => Later(form, () =>
+                // Cancel after a change asks whether to quit without saving: Yes leaves the types as they
+                // were, No keeps the change as OK does.
+                foreach (DialogResult answer in new[] { DialogResult.Yes, DialogResult.No })
                 {
-                    Field<Button>(form, "addBtn").PerformClick();
-                    Field<Button>(form, "cancelBtn").PerformClick();
-                })));
-                Expect(MessageBoxAnswer(DialogResult.No));
-                Click(editor, "rbbtnEditTypes");
-                Assert.Empty(session.Types);
+                    Expect(FormAnswer<EntityListEditorForm>(form => Later(form, () =>
+                    {
+                        Field<Button>(form, "addBtn").PerformClick();
+                        Field<Button>(form, "cancelBtn").PerformClick();
+                    })));
+                    Expect(MessageBoxAnswer(answer));
+                    Click(editor, "rbbtnEditTypes");
+                    Assert.Equal(answer == DialogResult.No ? 1 : 0, session.Types.Count);
+                }
                 Expect(FormAnswer<EntityListEditorForm>(form =>
                 {
                     Field<Button>(form, "addBtn").PerformClick();
                     Field<Button>(form, "okBtn").PerformClick();
                 }));
                 Click(editor, "rbbtnEditTypes");
-                Assert.Equal("New Type", session.Types.Single().Name);
+                Assert.Equal(2, session.Types.Count);
+                Assert.Equal("New Type", session.Types[0].Name);
             });
         }
 
@@ -244,6 +258,12 @@ namespace YargisEditor.Tests
                 Click(editor, "rbbtnComponentEditor");
                 Assert.Equal(0.5f, a.GetComp<Primitive3D>().Alpha);
                 Assert.Equal(0.5f, b.GetComp<Primitive3D>().Alpha);
+
+                // A selected entity holding two parts of the same name is refused with a message.
+                b.Components.Add(new Primitive3D { Name = "hull" });
+                Expect(MessageBoxAnswer(DialogResult.OK));
+                Click(editor, "rbbtnComponentEditor");
+                Assert.Equal(ObfuscatedStrings.DecodeString(960031498), Messages.Last());
             });
         }
 

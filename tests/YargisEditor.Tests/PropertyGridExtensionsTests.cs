@@ -26,6 +26,9 @@ namespace YargisEditor.Tests
                 Assert.NotNull(row);
                 Assert.Equal(3, row.Value);
                 Assert.Null(grid.GetPropertyByLabel("speed"));
+                // A grid showing nothing has no rows to look in.
+                grid.SelectedObject = null;
+                Assert.Null(grid.GetPropertyByLabel("mass"));
             }
         }
     }

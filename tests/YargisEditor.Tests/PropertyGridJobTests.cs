@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Xna.Framework;
 using XEL;
@@ -31,7 +33,7 @@ namespace YargisEditor.Tests
             public UnlockReqs Unlock { get; set; } = new UnlockReqs();
             public List<Entity> Targets { get; set; } = new List<Entity>();
             // Export data is made by the game; the editor only saves it.
-            public EditorExport Export { get; } = new EditorExport { Data = new byte[] { 1, 2, 3 }, Filter = "Data (*.dat)|*.dat", DefaultExt = "dat" };
+            public EditorExport Export { get; set; } = new EditorExport { Data = new byte[] { 1, 2, 3 }, Filter = "Data (*.dat)|*.dat", DefaultExt = "dat" };
             public Dictionary<int, int> Orders { get; set; } = new Dictionary<int, int>();
         }
 
@@ -129,6 +131,34 @@ namespace YargisEditor.Tests
                 ClickRowButton(editor, "Color");
                 Assert.Equal(new Color(0, 255, 0, 255), a.GetComp<Primitive3D>().Color);
                 Assert.True(editor.editorActions.IsModified());
+            });
+        }
+
+        [Fact]
+        public void ColoursAndOrientationsKeepTheirFractionsInACultureWithADecimalComma()
+        {
+            var values = new Values();
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Run(editor =>
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    editor.SelectObject(values);
+                    TypeInto(editor, "Rgb", "1, 0.5, 0");
+                    TypeInto(editor, "Color", "0.5, 1, 0.25 (HSL)");
+                    TypeInto(editor, "Orientation", "0.5, 0, 0; 0, 0, 1");
+                    // What the grid shows is typed back in unchanged.
+                    foreach (string name in new[] { "Rgb", "Color", "Orientation" })
+                        TypeInto(editor, name, Row(editor, name).PropertyDescriptor.Converter.ConvertToString(Row(editor, name).Value));
+                    Assert.Equal(0.5f, values.Rgb.G);
+                    Assert.Equal(0.25f, Assert.IsType<HSL>(values.Color).Comp3);
+                    Assert.Equal(0.5f, values.Orientation.Forward.X);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
             });
         }
 
@@ -247,23 +277,35 @@ namespace YargisEditor.Tests
         }
 
         [Fact]
-        public void ChildEntitiesAreAddedInTheEntityEditor()
+        public void ChildEntitiesAreAddedAndMovedInTheEntityEditor()
         {
             Run(editor =>
             {
                 Entity a = Make(editor, "a", 0);
                 editor.GetActiveSession().SessionObjectTypesStore.Add(new Entity("Turret", CompFactory.World()));
+                editor.GetActiveSession().SessionObjectTypesStore.Add(new Entity("Wall", CompFactory.World()));
                 editor.SelectObject(a);
+                string moved = null;
                 Expect(FormAnswer<EntityEditorForm>(form =>
                 {
-                    Field<ListBox>(form, "prefabList").SelectedIndex = 0;
-                    Field<Button>(form, "buttonAdd").PerformClick();
+                    ListBox prefabs = Field<ListBox>(form, "prefabList");
+                    foreach (int index in new[] { 0, 1 })
+                    {
+                        prefabs.SelectedIndex = index;
+                        Field<Button>(form, "buttonAdd").PerformClick();
+                    }
+                    // The list is built from the last child to the first, so Up moves the first child
+                    // towards the end of the children.
+                    Entity first = Field<Entity>(form, "m_TempObject").Objects[0];
+                    moved = first.Name;
+                    Field<ListBox>(form, "childrenList").SelectedItem = first;
+                    Field<Button>(form, "childUp").PerformClick();
                     Field<Button>(form, "ok").PerformClick();
                 }));
                 ClickRowButton(editor, "Objects");
-                Entity turret = a.Objects.Single();
-                Assert.Equal("Turret", turret.Name);
-                Assert.Same(a, turret.Parent);
+                Assert.Equal(2, a.Objects.Count);
+                Assert.Equal(moved, a.Objects.Last().Name);
+                Assert.All(a.Objects, child => Assert.Same(a, child.Parent));
             });
         }
 
@@ -348,6 +390,16 @@ namespace YargisEditor.Tests
                 editor.SelectObject(sprite);
                 Expect(FileDialogAnswer(png));
                 ClickRowButton(editor, "File");
+                // Cancelling the file dialog keeps the sprite chosen before.
+                string chosen = sprite.File;
+                Expect(form =>
+                {
+                    Button cancel = AllControls(form).OfType<Button>().FirstOrDefault(b => b.Text == "Cancel");
+                    cancel?.PerformClick();
+                    return cancel != null;
+                });
+                ClickRowButton(editor, "File");
+                Assert.Equal(chosen, sprite.File);
                 string[] file = sprite.File.Split(':');
                 Assert.Equal(Path.GetFileName(png), file[0]);
                 using (var stored = new System.Drawing.Bitmap(new MemoryStream(Convert.FromBase64String(file[1]))))
@@ -375,8 +427,10 @@ namespace YargisEditor.Tests
             {
                 editor.SelectObject(values);
                 Expect(FileDialogAnswer(file));
+                EditorExport export = values.Export;
                 ClickRowButton(editor, "Export");
                 Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(file));
+                Assert.Same(export, values.Export);
             });
             Remove(file);
         }

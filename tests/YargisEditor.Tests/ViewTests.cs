@@ -31,6 +31,9 @@ namespace YargisEditor.Tests
                 Call(Field<Control>(editor, "rbbtnGridOpacity"), "OnClick", EventArgs.Empty);
                 Expect(FormAnswer<OpacityDialog>(d => { Field<TrackBar>(d, "trackBarOpacity").Value = 5; Field<Button>(d, "buttonApply").PerformClick(); }));
                 Call(Field<Control>(editor, "rbbtnGridDetailsOpacity"), "OnClick", EventArgs.Empty);
+                // Opened again on 0.6, the dialog shows it unchanged, so Apply keeps it.
+                Expect(FormAnswer<OpacityDialog>(d => Field<Button>(d, "buttonApply").PerformClick()));
+                Call(Field<Control>(editor, "rbbtnGridOpacity"), "OnClick", EventArgs.Empty);
                 Field<CheckBox>(editor, "cbEditor_ShowCollisionModels").Checked = true;
                 Field<ComboBox>(editor, "cboEditor_ShowAnimationDebug").SelectedIndex = (int)AnimationDebugMode.Always;
                 EditorSession s = editor.GetActiveSession();

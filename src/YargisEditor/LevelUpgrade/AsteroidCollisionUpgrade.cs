@@ -29,9 +29,9 @@ namespace YargisEditor.LevelUpgrade
 
 		public static void Detect(Version v, Entity e, List<UpgradeAction> ret)
 		{
-			// The 300 minimum keeps an already reduced radius from being cut again unless it is
-			// still at least 300.
-			if (v <= new Version(1, 8, 3, 8))
+			// Upgrade stamps 1.8.3.8, so an upgraded asteroid is not found again and its radius is
+			// cut once; the 300 minimum leaves small asteroids alone.
+			if (v < new Version(1, 8, 3, 8))
 			{
 				var comp = e.GetComp<SphereCollisionComponent>();
 				// Ast1 is excluded here; its collision is handled by AsteroidCollision2Upgrade.

@@ -37,7 +37,7 @@ namespace YargisEditor.LevelUpgrade
 				for (int i = 0; i < lines.Length; i++)
 				{
 					//We need to remove the insta kill ball so the script wouldn't insta kill
-					if (lines[i].StartsWith("mySphere.Radius"))
+					if (lines[i].Trim().StartsWith("mySphere.Radius"))
 						lines[i] = "--removed by update";
 					else
 						lines[i] = lines[i].Trim();

@@ -21,9 +21,9 @@ namespace YargisEditor.LevelUpgrade
 		{
 			Entity e = (Target as Entity);
 
-			// The name check is for "./" but four characters are cut off.
+			// A leading "./" is cut off the template name.
 			if (e.TemplateName.StartsWith("./"))
-				e.TemplateName = e.TemplateName.Substring(4);
+				e.TemplateName = e.TemplateName.Substring(2);
 
 			Entity t = Global.TypesStore.GetByName(e.TemplateName);
 			// If there is no template of that name, nothing changes, including the version stamp,

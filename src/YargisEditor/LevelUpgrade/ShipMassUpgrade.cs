@@ -33,14 +33,13 @@ namespace YargisEditor.LevelUpgrade
 		/// </summary>
 		internal void RecurseFixMass(Entity e)
 		{
-			// m is used without a check, so every entity in the tree needs a MassComponent
-			// whenever its template has one.
+			// An entity without a MassComponent of its own keeps none, whatever its template has.
 			MassComponent m = e.GetComp<MassComponent>();
 			Entity template = Global.TypesStore[e.TemplateName];
 			if (template != null)
 			{
 				MassComponent mTemplate = template.GetComp<MassComponent>();
-				if (mTemplate != null)
+				if (mTemplate != null && m != null)
 					m.Value = mTemplate.Value;
 			}
 			for (int i = 0; i < e.Objects.Count; i++)

@@ -24,8 +24,9 @@ namespace YargisEditor.LevelUpgrade
 			// Added some code in ForceComponent for mixing with walls, if they don't have a CanWalk value, then we don't know if we
 			// should care still, so
 			ForceComponent force = e.GetComp<ForceComponent>();
-			// Detect does not check for a ForceComponent, so a team wall without one throws here.
-			force.CanWalk = true;
+			// Detect does not check for a ForceComponent; a team wall without one still gets the hint.
+			if (force != null)
+				force.CanWalk = true;
 			// Don't just call add, because then it won't set the Owner and then it may not be saved after instancing
 			AIWalkHintComponent hintC;
 			e.Components.Add(hintC = new AIWalkHintComponent()

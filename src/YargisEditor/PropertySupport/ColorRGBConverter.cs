@@ -37,23 +37,23 @@ namespace YargisEditor.PropertySupport
             if (value is string)
             {
                 RGB val = new RGB();
-                // Splitting on commas means a culture whose decimal separator is a comma cannot
-                // parse fractional components.
+                // Commas separate the components, so numbers are read with a decimal point in
+                // every culture.
                 string[] parts = (value as string).Split(new char[] { ',' });
 
                 if (parts.Length == 3)
                 {
-                    val.R = float.Parse(parts[0].Trim());
-                    val.G = float.Parse(parts[1].Trim());
-                    val.B = float.Parse(parts[2].Trim());
+                    val.R = float.Parse(parts[0].Trim(), CultureInfo.InvariantCulture);
+                    val.G = float.Parse(parts[1].Trim(), CultureInfo.InvariantCulture);
+                    val.B = float.Parse(parts[2].Trim(), CultureInfo.InvariantCulture);
                     val.A = 1;
                 }
                 else if (parts.Length == 4)
                 {
-                    val.R = float.Parse(parts[0].Trim());
-                    val.G = float.Parse(parts[1].Trim());
-                    val.B = float.Parse(parts[2].Trim());
-                    val.A = float.Parse(parts[3].Trim());
+                    val.R = float.Parse(parts[0].Trim(), CultureInfo.InvariantCulture);
+                    val.G = float.Parse(parts[1].Trim(), CultureInfo.InvariantCulture);
+                    val.B = float.Parse(parts[2].Trim(), CultureInfo.InvariantCulture);
+                    val.A = float.Parse(parts[3].Trim(), CultureInfo.InvariantCulture);
                 }
                 else
                     throw new ArgumentException(Strings.GetString("converter_IColor_rgbdim"));
@@ -72,12 +72,12 @@ namespace YargisEditor.PropertySupport
             {
                 RGB val = (RGB)value;
                 // Always writes four components, so the output parses back through the four-part
-                // branch.
+                // branch; numbers take a decimal point in every culture.
                 return
-                    val.R + ", " +
-                    val.G + ", " +
-                    val.B + ", " +
-                    val.A;
+                    val.R.ToString(CultureInfo.InvariantCulture) + ", " +
+                    val.G.ToString(CultureInfo.InvariantCulture) + ", " +
+                    val.B.ToString(CultureInfo.InvariantCulture) + ", " +
+                    val.A.ToString(CultureInfo.InvariantCulture);
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

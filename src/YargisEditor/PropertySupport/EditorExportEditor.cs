@@ -51,6 +51,7 @@ namespace YargisEditor.PropertySupport
                         }
 
                     }
+                    save.Dispose();
                 }
             }
             catch (Exception ex)
@@ -58,8 +59,8 @@ namespace YargisEditor.PropertySupport
                 MessageBox.Show("[CS_EditorExportEditor] Error: " + ex.ToString(), "Editor Export Editor Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
-            // Always returns null, including after a successful save.
-            return null;
+            // The value is handed back unchanged, whether or not it was saved.
+            return s;
         }
     }
 }

@@ -78,9 +78,9 @@ namespace YargisEditor.PropertySupport
                     sub = parts[0].Split(new char[] { ',' });
                     if (sub.Length == 3)
                     {
-                        vect.Forward.X = float.Parse(sub[0].Trim());
-                        vect.Forward.Y = float.Parse(sub[1].Trim());
-                        vect.Forward.Z = float.Parse(sub[2].Trim());
+                        vect.Forward.X = float.Parse(sub[0].Trim(), CultureInfo.InvariantCulture);
+                        vect.Forward.Y = float.Parse(sub[1].Trim(), CultureInfo.InvariantCulture);
+                        vect.Forward.Z = float.Parse(sub[2].Trim(), CultureInfo.InvariantCulture);
                     }
                     else
                         throw new ArgumentException(Strings.GetString("converter_forwardup_forwarddim"));
@@ -90,9 +90,9 @@ namespace YargisEditor.PropertySupport
                     sub = parts[1].Split(new char[] { ',' });
                     if (sub.Length == 3)
                     {
-                        vect.Up.X = float.Parse(sub[0].Trim());
-                        vect.Up.Y = float.Parse(sub[1].Trim());
-                        vect.Up.Z = float.Parse(sub[2].Trim());
+                        vect.Up.X = float.Parse(sub[0].Trim(), CultureInfo.InvariantCulture);
+                        vect.Up.Y = float.Parse(sub[1].Trim(), CultureInfo.InvariantCulture);
+                        vect.Up.Z = float.Parse(sub[2].Trim(), CultureInfo.InvariantCulture);
                     }
                     else
                         throw new ArgumentException(Strings.GetString("converter_forwardup_updim"));
@@ -114,8 +114,9 @@ namespace YargisEditor.PropertySupport
             {
                 ForwardUpVector t = (ForwardUpVector)value;
                 // The output layout comes from a localized format string and must match the
-                // semicolon and comma syntax parsed above.
-                return string.Format(Strings.GetString("converter_forwardup"),
+                // semicolon and comma syntax parsed above; numbers take a decimal point in every
+                // culture, as they are parsed.
+                return string.Format(CultureInfo.InvariantCulture, Strings.GetString("converter_forwardup"),
                     t.Forward.X, t.Forward.Y, t.Forward.Z, t.Up.X, t.Up.Y, t.Up.Z);
             }
             return base.ConvertTo(context, culture, value, destinationType);

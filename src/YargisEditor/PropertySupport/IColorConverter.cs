@@ -89,17 +89,17 @@ namespace YargisEditor.PropertySupport
                 string[] parts = part[0].Split(new char[] { ',' });
                 if (parts.Length == 3)
                 {
-                    val.Comp1 = float.Parse(parts[0].Trim());
-                    val.Comp2 = float.Parse(parts[1].Trim());
-                    val.Comp3 = float.Parse(parts[2].Trim());
+                    val.Comp1 = float.Parse(parts[0].Trim(), CultureInfo.InvariantCulture);
+                    val.Comp2 = float.Parse(parts[1].Trim(), CultureInfo.InvariantCulture);
+                    val.Comp3 = float.Parse(parts[2].Trim(), CultureInfo.InvariantCulture);
                     val.Comp4 = 1;
                 }
                 else if (parts.Length == 4)
                 {
-                    val.Comp1 = float.Parse(parts[0].Trim());
-                    val.Comp2 = float.Parse(parts[1].Trim());
-                    val.Comp3 = float.Parse(parts[2].Trim());
-                    val.Comp4 = float.Parse(parts[3].Trim());
+                    val.Comp1 = float.Parse(parts[0].Trim(), CultureInfo.InvariantCulture);
+                    val.Comp2 = float.Parse(parts[1].Trim(), CultureInfo.InvariantCulture);
+                    val.Comp3 = float.Parse(parts[2].Trim(), CultureInfo.InvariantCulture);
+                    val.Comp4 = float.Parse(parts[3].Trim(), CultureInfo.InvariantCulture);
                 }
                 else
                     throw new ArgumentException(Strings.GetString("converter_IColor_rgbdim"));
@@ -131,11 +131,12 @@ namespace YargisEditor.PropertySupport
                     throw new ArgumentException("Value convert not supported.", "value");
 
                 // Always writes four components plus the space tag, e.g. "0.5, 1, 1, 1 (HSL)",
-                // which parses back to the same space.
-                return t.Comp1 + ", " +
-                    t.Comp2 + ", " +
-                    t.Comp3 + ", " +
-                    t.Comp4 + " (" + cspace + ")";
+                // which parses back to the same space. Numbers are written and read with a
+                // decimal point in every culture, as commas separate the components.
+                return t.Comp1.ToString(CultureInfo.InvariantCulture) + ", " +
+                    t.Comp2.ToString(CultureInfo.InvariantCulture) + ", " +
+                    t.Comp3.ToString(CultureInfo.InvariantCulture) + ", " +
+                    t.Comp4.ToString(CultureInfo.InvariantCulture) + " (" + cspace + ")";
             }
             return base.ConvertTo(context, culture, value, destinationType);
         }

@@ -61,6 +61,7 @@ namespace YargisEditor.PropertySupport
 
                     e.OnComponentChanged();
                 }
+                cd.Dispose();
             }
             return s;
         }

@@ -88,14 +88,15 @@ namespace YargisEditor.PropertySupport
                 return true;
 
             DialogResult d = MessageBox.Show(this, ChangedMessage + " Are you sure you want to quit without saving?", BaseTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
+            // Yes quits without saving; No keeps the changes as if OK had been pressed.
             if (d == DialogResult.No)
             {
-                this.DialogResult = DialogResult.Cancel;
+                this.DialogResult = DialogResult.OK;
                 return true;
             }
             else if (d == DialogResult.Yes)
             {
-                this.DialogResult = DialogResult.OK;
+                this.DialogResult = DialogResult.Cancel;
                 return true;
             }
             else if (d == DialogResult.Cancel)

@@ -110,17 +110,17 @@ namespace YargisEditor.PropertySupport.Builtins
                 }
                 if (e.PropertyDescriptor.Attributes.Contains(new EditorSpriteCustomAttribute()))
                 {
-                    // A null result from the helpers (cancelled dialog or error) becomes the new
+                    // A null result from the helpers (cancelled dialog or error) keeps the old
                     // property value.
-                    return EditStringToSprite(m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService);
+                    return EditStringToSprite(m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService) ?? s;
                 }
                 if (e.PropertyDescriptor.Attributes.Contains(new EditorOggAudioCustomAttribute()))
                 {
-                    return EditStringToAudio(m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService);
+                    return EditStringToAudio(m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService) ?? s;
                 }
                 if (e.PropertyDescriptor.Attributes.Contains(new EditorTypeSelectAttribute()))
                 {
-                    return EditStringToType(m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService);
+                    return EditStringToType(m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService) ?? s;
                 }
             }
             return base.EditValue(e, m, s);
@@ -156,6 +156,7 @@ namespace YargisEditor.PropertySupport.Builtins
                         fromsprite.SaveAsPng(ms, fromsprite.Width, fromsprite.Height);
                         str = Convert.ToBase64String(ms.ToArray());
                     }
+                    fromsprite.Dispose();
 
                     // Commas in the file name become underscores, so the stored text holds none
                     // before the colon; e.g. "a,b.png" gives "a_b.png:iVBOR...".
@@ -209,8 +210,8 @@ namespace YargisEditor.PropertySupport.Builtins
         }
 
         /// <summary>
-        /// Returns the chosen type's full name, or an empty string on cancel, no selection or
-        /// error.
+        /// Returns the chosen type's full name, an empty string when none is selected, or null on
+        /// cancel or error.
         /// </summary>
         private string EditStringToType(IWindowsFormsEditorService e)
         {
@@ -231,7 +232,7 @@ namespace YargisEditor.PropertySupport.Builtins
             {
                 MessageBox.Show("[CS_SelectTypeEditor] Error: " + ex.ToString(), "Select Type Editor Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
-            return string.Empty;
+            return null;
         }
 
     }

@@ -61,6 +61,7 @@ namespace YargisEditor.PropertySupport.IDs
                     {
                         s = f.GetValue();
                     }
+                    f.Dispose();
                 }
                 else
                 {

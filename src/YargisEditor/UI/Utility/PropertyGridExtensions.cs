@@ -20,10 +20,10 @@ namespace YargisEditor.UI.Utility
 
         public static GridItem GetPropertyByLabel(this PropertyGrid grid, string labelToFind)
         {
-            // start from the root item
+            // start from the root item; with nothing selected there is none, and nothing is found
             GridItem root = grid.GetRootGridItem();
 
-            return GetPropertyByLabel(root, labelToFind);
+            return root?.GetPropertyByLabel(labelToFind);
         }
 
         /// <summary>
