@@ -150,7 +150,10 @@ namespace YargisEditor.Tests
                     TypeInto(editor, "Orientation", "0.5, 0, 0; 0, 0, 1");
                     // What the grid shows is typed back in unchanged.
                     foreach (string name in new[] { "Rgb", "Color", "Orientation" })
-                        TypeInto(editor, name, Row(editor, name).PropertyDescriptor.Converter.ConvertToString(Row(editor, name).Value));
+                    {
+                        GridItem row = Row(editor, name);
+                        TypeInto(editor, name, row.PropertyDescriptor.Converter.ConvertToString(row.Value));
+                    }
                     Assert.Equal(0.5f, values.Rgb.G);
                     Assert.Equal(0.25f, Assert.IsType<HSL>(values.Color).Comp3);
                     Assert.Equal(0.5f, values.Orientation.Forward.X);
