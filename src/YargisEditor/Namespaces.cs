@@ -1,4 +1,4 @@
-// Namespaces of the editor that only a using line names (OpacityInterface.cs, GraphicsSettingsInterface.cs).
+// Namespaces of the editor that only a using line names (OpacityDialog.cs, GraphicsSettingsInterface.cs).
 namespace YargisEditor.GUI
 {
     internal static class NamespacePlaceholder
