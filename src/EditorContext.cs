@@ -3146,7 +3146,7 @@ public sealed class EditorContext : Form
     {
         if (GetActiveSession() != null && GetActiveSession().SelectedEntities != null && GetActiveSession().SelectedEntities.Count > 0)
         {
-            ComponentEditorForm2 editor = new ComponentEditorForm2();
+            ComponentColorEditorForm editor = new ComponentColorEditorForm();
             if (editor.LoadEntities(GetActiveSession().SelectedEntities))
             {
                 if (editor.ShowDialog(this) == DialogResult.OK)
@@ -3196,7 +3196,7 @@ public sealed class EditorContext : Form
 
     private void NewEntity_Click(object sender, EventArgs e)
     {
-        EntityEditorForm2 popup = new EntityEditorForm2();
+        NewEntityForm popup = new NewEntityForm();
         // The new entity is placed one snap step right and down of the spawn location and moved to
         // the front.
         if (popup.ShowDialog(this) == DialogResult.OK)

@@ -118,11 +118,11 @@ public sealed class OpacityDialog : Form
     }
 }
 
-internal sealed class EditorAttributeDescriptor2 : CustomTypeDescriptor
+internal sealed class OpacityEditorDescriptor : CustomTypeDescriptor
 {
     private string AssemblyQualifiedName;
 
-    internal EditorAttributeDescriptor2(Type type, ICustomTypeDescriptor parent)
+    internal OpacityEditorDescriptor(Type type, ICustomTypeDescriptor parent)
       : base(parent)
     {
         this.AssemblyQualifiedName = type.Assembly.FullName;

@@ -40,9 +40,9 @@ public sealed class StringListSelectorEditor : ObjectSelectorEditor
 /// <summary>
 /// Wraps a type descriptor and adds one editor attribute after all inherited attributes.
 /// </summary>
-internal sealed class EditorAttributeDescriptor4 : CustomTypeDescriptor
+internal sealed class StringListEditorDescriptor : CustomTypeDescriptor
 {
-    internal EditorAttributeDescriptor4(ICustomTypeDescriptor parent) : base(parent)
+    internal StringListEditorDescriptor(ICustomTypeDescriptor parent) : base(parent)
     {
     }
     public override AttributeCollection GetAttributes()

@@ -29,6 +29,6 @@ internal sealed class TypeProviderRegistrar : TypeDescriptionProvider
 
 	public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
 	{
-		return new EditorAttributeDescriptor3(base.GetTypeDescriptor(objectType, instance), listForce);
+		return new ListEditorDescriptor(base.GetTypeDescriptor(objectType, instance), listForce);
 	}
 }

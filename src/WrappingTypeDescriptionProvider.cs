@@ -14,7 +14,7 @@ internal sealed class WrappingTypeDescriptionProvider : System.ComponentModel.Ty
 
   public override System.ComponentModel.ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
   {
-    return new EditorAttributeDescriptor4(
+    return new StringListEditorDescriptor(
       base.GetTypeDescriptor(objectType, instance));
   }
 }

@@ -52,7 +52,7 @@ namespace YargisEditor.Tests
                 EditorSession session = editor.GetActiveSession();
                 Vector3 spawn = editor.GetSpawnLocation(null);
                 float step = editor.GetSnapStep();
-                Expect(FormAnswer<EntityEditorForm2>(form =>
+                Expect(FormAnswer<NewEntityForm>(form =>
                 {
                     Field<TextBox>(form, "tb_Name").Text = "Rock";
                     Field<TextBox>(form, "tb_Mass").Text = "50";
@@ -243,7 +243,7 @@ namespace YargisEditor.Tests
             {
                 Entity a = Make(editor, "a", 10), b = Make(editor, "b", 20);
                 editor.SelectObjects(new[] { a, b });
-                Action<ComponentEditorForm2, string, string> edit = (form, alpha, button) =>
+                Action<ComponentColorEditorForm, string, string> edit = (form, alpha, button) =>
                 {
                     DataGridView grid = Field<DataGridView>(form, "gridEntities");
                     grid.CurrentCell = grid[1, 0];
@@ -252,9 +252,9 @@ namespace YargisEditor.Tests
                     grid.EndEdit();
                     Field<Button>(form, button).PerformClick();
                 };
-                Expect(FormAnswer<ComponentEditorForm2>(form => edit(form, "0.5", "buttonOK")));
+                Expect(FormAnswer<ComponentColorEditorForm>(form => edit(form, "0.5", "buttonOK")));
                 Click(editor, "rbbtnComponentEditor");
-                Expect(FormAnswer<ComponentEditorForm2>(form => edit(form, "0.2", "buttonCancel")));
+                Expect(FormAnswer<ComponentColorEditorForm>(form => edit(form, "0.2", "buttonCancel")));
                 Click(editor, "rbbtnComponentEditor");
                 Assert.Equal(0.5f, a.GetComp<Primitive3D>().Alpha);
                 Assert.Equal(0.5f, b.GetComp<Primitive3D>().Alpha);

@@ -7,7 +7,7 @@ using Yargis;
 using Yargis.Components;
 using Color = Microsoft.Xna.Framework.Color;
 
-public sealed class ComponentEditorForm2 : Form
+public sealed class ComponentColorEditorForm : Form
 {
 	private IContainer components;
 
@@ -58,7 +58,7 @@ public sealed class ComponentEditorForm2 : Form
 		base.Dispose(disposing);
 	}
 
-	public ComponentEditorForm2()
+	public ComponentColorEditorForm()
 	{
 		InitializeComponent();
 	}

@@ -1,11 +1,11 @@
 using System;
 using System.ComponentModel;
 
-internal sealed class EditorAttributeDescriptor3 : CustomTypeDescriptor
+internal sealed class ListEditorDescriptor : CustomTypeDescriptor
 {
   private bool useAlternateEditor;
 
-  internal EditorAttributeDescriptor3(ICustomTypeDescriptor parent, bool alternateEditor)
+  internal ListEditorDescriptor(ICustomTypeDescriptor parent, bool alternateEditor)
     : base(parent)
   {
     useAlternateEditor = alternateEditor;

@@ -5,7 +5,7 @@ using Microsoft.Xna.Framework.Graphics;
 using Yargis;
 using Yargis.Components;
 
-public sealed class EntityEditorForm2 : Form
+public sealed class NewEntityForm : Form
 {
     private System.ComponentModel.IContainer components = null;
     private Button btn_Cancel;
@@ -47,7 +47,7 @@ public sealed class EntityEditorForm2 : Form
     /// </summary>
     private Entity theEntity;
 
-    public EntityEditorForm2()
+    public NewEntityForm()
     {
         this.InitializeComponent();
     }
@@ -724,7 +724,7 @@ public sealed class EntityEditorForm2 : Form
         // 
         this.ep_Errors.ContainerControl = this;
         // 
-        // EntityEditorForm2
+        // NewEntityForm
         // 
         this.AcceptButton = this.btn_OK;
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
