@@ -15,7 +15,7 @@ namespace YargisEditor
             TypeDescriptor.AddProvider(new WrappingTypeDescriptionProvider(
                 TypeDescriptor.GetProvider(typeof(List<string>))), typeof(List<string>));
 
-            TypeDescriptor.AddProvider(new EditorAttributeTypeDescriptionProvider(
+            TypeDescriptor.AddProvider(new WrappedTypeDescriptionProvider(
                 TypeDescriptor.GetProvider(typeof(string))), typeof(string));
 
             // add custom ITypeDescriptionProviders from the assembly here:
