@@ -1213,7 +1213,7 @@ public sealed class EditorContext : Form
         rbbtnHelp.Size = new Size(85, 66);
         rbbtnHelp.TabIndex = 0;
         rbbtnHelp.Text = ObfuscatedStrings.DecodeString(960013986);
-        rbbtnHelp.Click += new EventHandler(rbbtnObjectTips_Click);
+        rbbtnHelp.Click += new EventHandler(Help_Click);
         // 
         // ribbonTabObjects
         // 
@@ -1322,7 +1322,7 @@ public sealed class EditorContext : Form
         rbbtnEditComponents.Size = new Size(106, 66);
         rbbtnEditComponents.TabIndex = 6;
         rbbtnEditComponents.Text = ObfuscatedStrings.DecodeString(960012199);
-        rbbtnEditComponents.Click += new EventHandler(Edit_RunScript);
+        rbbtnEditComponents.Click += new EventHandler(EditComponents_Click);
         // 
         // rbbtngrpObjects
         // 
@@ -1429,7 +1429,7 @@ public sealed class EditorContext : Form
         rbbtnDelete.Size = new Size(85, 66);
         rbbtnDelete.TabIndex = 2;
         rbbtnDelete.Text = ObfuscatedStrings.DecodeString(960004627);
-        rbbtnDelete.Click += new EventHandler(Reset_Click);
+        rbbtnDelete.Click += new EventHandler(Delete_Click);
         // 
         // ribbonTabView
         // 
@@ -1495,7 +1495,7 @@ public sealed class EditorContext : Form
         cbEditor_ShowCollisionModels.TabIndex = 19;
         cbEditor_ShowCollisionModels.Text = ObfuscatedStrings.DecodeString(960005159);
         cbEditor_ShowCollisionModels.UseVisualStyleBackColor = true;
-        cbEditor_ShowCollisionModels.CheckedChanged += new EventHandler(pbShowCollisionModels_CheckedChanged);
+        cbEditor_ShowCollisionModels.CheckedChanged += new EventHandler(ShowCollisionModels_CheckedChanged);
         // 
         // cboEditor_ShowAnimationDebug
         // 
@@ -1505,7 +1505,7 @@ public sealed class EditorContext : Form
         cboEditor_ShowAnimationDebug.Name = ObfuscatedStrings.DecodeString(960006124);
         cboEditor_ShowAnimationDebug.Size = new Size(115, 23);
         cboEditor_ShowAnimationDebug.TabIndex = 19;
-        cboEditor_ShowAnimationDebug.SelectedValueChanged += new EventHandler(cboPictureCandy_SelectedValueChanged);
+        cboEditor_ShowAnimationDebug.SelectedValueChanged += new EventHandler(ShowAnimationDebug_SelectedValueChanged);
         // 
         // rbbtngrpGrid
         // 
@@ -1832,7 +1832,7 @@ public sealed class EditorContext : Form
         rbbtnMainForm.Size = new Size(91, 66);
         rbbtnMainForm.TabIndex = 1;
         rbbtnMainForm.Text = ObfuscatedStrings.DecodeString(960033882);
-        rbbtnMainForm.Click += new EventHandler(rbbtnAddObjective_Click);
+        rbbtnMainForm.Click += new EventHandler(MainForm_Click);
         // 
         // rbbtngrpCreate
         // 
@@ -2051,7 +2051,7 @@ public sealed class EditorContext : Form
         rbbtnObjectives.Size = new Size(93, 66);
         rbbtnObjectives.TabIndex = 2;
         rbbtnObjectives.Text = ObfuscatedStrings.DecodeString(960028673);
-        rbbtnObjectives.Click += new EventHandler(ResetObjectivesToolStrip_Click);
+        rbbtnObjectives.Click += new EventHandler(Objectives_Click);
         // 
         // rbbtnLevelProperties
         // 
@@ -2285,7 +2285,7 @@ public sealed class EditorContext : Form
         // The help opens once; the flag is saved immediately so it is not shown on later starts.
         if (Settings.Default.Editor_IsFirstRun)
         {
-            rbbtnObjectTips_Click(this, e);
+            Help_Click(this, e);
             Settings.Default.Editor_IsFirstRun = false;
             Settings.Default.Save();
         }
@@ -2383,7 +2383,7 @@ public sealed class EditorContext : Form
         }
 
         UpdateListViewSelection();
-        UpdateLabelListViewHirerachyForObjects();
+        UpdateSelectionLabel();
     }
 
     /// <summary>
@@ -2416,7 +2416,7 @@ public sealed class EditorContext : Form
     /// Several objects show their count and the type of the first; one object shows its name or a
     /// fixed label.
     /// </summary>
-    private void UpdateLabelListViewHirerachyForObjects()
+    private void UpdateSelectionLabel()
     {
         if (this.Properties.SelectedObjects != null && this.Properties.SelectedObjects.Length > 1)
         {
@@ -2587,7 +2587,7 @@ public sealed class EditorContext : Form
             }
             else if (e.Clicks == 2 && index == _lastClickedIndex)
             {
-                Edit_RunScript(sender, e);
+                EditComponents_Click(sender, e);
             }
             _lastClickedIndex = index;
         }
@@ -2698,7 +2698,7 @@ public sealed class EditorContext : Form
     private void PropertyValue_Changed(object sender, PropertyValueChangedEventArgs e)
     {
         editorActions.MarkModified();
-        UpdateLabelListViewHirerachyForObjects();
+        UpdateSelectionLabel();
 
         // Taken before the selection is cleared. Clearing the row raises the list's selection
         // events, which would call ApplySelection with an empty array and overwrite the grid's
@@ -2751,7 +2751,7 @@ public sealed class EditorContext : Form
         SelectObject(null);
     }
 
-    private void ResetObjectivesToolStrip_Click(object sender, EventArgs e)
+    private void Objectives_Click(object sender, EventArgs e)
     {
         if (Global.Session != null)
         {
@@ -2793,7 +2793,7 @@ public sealed class EditorContext : Form
     }
     #endregion
 
-    private void rbbtnObjectTips_Click(object sender, EventArgs e)
+    private void Help_Click(object sender, EventArgs e)
     {
         System.Windows.Forms.Help.ShowHelp(this, ObfuscatedStrings.DecodeString(960030791), HelpNavigator.Topic, ObfuscatedStrings.DecodeString(960030809));
     }
@@ -2943,13 +2943,13 @@ public sealed class EditorContext : Form
         SaveSettings();
     }
 
-    private void pbShowCollisionModels_CheckedChanged(object sender, EventArgs e)
+    private void ShowCollisionModels_CheckedChanged(object sender, EventArgs e)
     {
         Global.Game.DebugFlags[DebugFlag.DrawSelectionPoints] = this.cbEditor_ShowCollisionModels.Checked;
         SaveSettings();
     }
 
-    private void cboPictureCandy_SelectedValueChanged(object sender, EventArgs e)
+    private void ShowAnimationDebug_SelectedValueChanged(object sender, EventArgs e)
     {
         // Animation drawing is on only for the third entry; the other entries turn it off.
         Global.Game.DebugFlags[DebugFlag.DrawAnimation] = this.cboEditor_ShowAnimationDebug.SelectedIndex == 2;
@@ -3020,7 +3020,7 @@ public sealed class EditorContext : Form
     }
 
     #region Objects
-    private void Reset_Click(object sender, EventArgs e)
+    private void Delete_Click(object sender, EventArgs e)
     {
         DeleteSelectedObjects();
     }
@@ -3097,7 +3097,7 @@ public sealed class EditorContext : Form
         editorActions.MarkModified();
     }
 
-    private void Edit_RunScript(object sender, EventArgs e)
+    private void EditComponents_Click(object sender, EventArgs e)
     {
         if (GetActiveSession() == null) return;
         if (GetActiveSession().SelectedEntities == null) return;
@@ -3354,7 +3354,7 @@ public sealed class EditorContext : Form
     }
     #endregion
 
-    private void rbbtnAddObjective_Click(object sender, EventArgs e)
+    private void MainForm_Click(object sender, EventArgs e)
     {
         MainForm popup = new MainForm();
         popup.ShowDialog();
@@ -3423,7 +3423,7 @@ public sealed class EditorContext : Form
         // lets every double click through.
         if (DateTime.Now > _mouseIsDown)
         {
-            Edit_RunScript(sender, e);
+            EditComponents_Click(sender, e);
         }
     }
 
