@@ -143,7 +143,7 @@ public sealed class EditorContext : Form
     /// Row of the previous left click in the list; -1 means none.
     /// </summary>
     private int _lastClickedIndex = -1;
-    private DateTime _mouseIsDown = DateTime.MinValue;
+    private DateTime _ignoreDoubleClicksUntil = DateTime.MinValue;
 
     //All the main graphics setup stuff lives here.
     public EditorContext(YargisArguments args)
@@ -2760,9 +2760,9 @@ public sealed class EditorContext : Form
             {
                 // Opens the property's own UITypeEditor outside the grid and writes the returned
                 // value back to the level.
-                UITypeEditor uiT = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
-                EditorServiceContext server = new EditorServiceContext(this, Global.Session.Level.Objectives, item.PropertyDescriptor);
-                Global.Session.Level.Objectives = uiT.EditValue(server, server, Global.Session.Level.Objectives) as ObjectiveList;
+                UITypeEditor typeEditor = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+                EditorServiceContext serviceContext = new EditorServiceContext(this, Global.Session.Level.Objectives, item.PropertyDescriptor);
+                Global.Session.Level.Objectives = typeEditor.EditValue(serviceContext, serviceContext, Global.Session.Level.Objectives) as ObjectiveList;
                 editorActions.MarkModified();
             }
         }
@@ -2844,12 +2844,12 @@ public sealed class EditorContext : Form
     /// </summary>
     private void UpdateDragToCreatePanel()
     {
-        bool isVisibile = (this.cbView_ShowDragToCreatePanel.Checked && GetActiveSession() != null);
+        bool isVisible = (this.cbView_ShowDragToCreatePanel.Checked && GetActiveSession() != null);
 
         dragCreatePanel.Visible = false;
-        dragCreatePanel.Visible = isVisibile;
+        dragCreatePanel.Visible = isVisible;
 
-        if (isVisibile)
+        if (isVisible)
         {
             dragCreatePanel.Parent = this;
 
@@ -3075,7 +3075,7 @@ public sealed class EditorContext : Form
             oldLoc.Y -= GetSnapStep();
 
             nEntity = oldEnt.CreateInstance();
-            Entity aid = oldEnt.CreateInstancePreserveID();
+            Entity preservedCopy = oldEnt.CreateInstancePreserveID();
             int oldIndex = GetActiveSession().Objects.IndexOf(oldEnt);
             oldEnt.DestroyNow();
 
@@ -3088,7 +3088,7 @@ public sealed class EditorContext : Form
             if (nEntity.GetComp<WallManager>() != null) nEntity.GetComp<WallManager>().UpdateFromWorld();
             // Inserted at the index read before DestroyNow, so this copy takes the original's
             // position.
-            GetActiveSession().Objects.Insert(oldIndex, aid);
+            GetActiveSession().Objects.Insert(oldIndex, preservedCopy);
             GetActiveSession().Objects.Add(nEntity);
             selOnes.Add(nEntity);
         }
@@ -3112,12 +3112,12 @@ public sealed class EditorContext : Form
         if (item != null)
         {
             Entity selEntity = GetActiveSession().GetSingleSelectedEntity();
-            UITypeEditor uiT = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
-            (uiT as ContextSupportUITypeEditor).propertyGrid = Properties;
-            EditorServiceContext server = new EditorServiceContext(this, selEntity.Components, item.PropertyDescriptor);
-            selEntity.Components = uiT.EditValue(server, server, selEntity.Components) as ComponentManager;
+            UITypeEditor typeEditor = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+            (typeEditor as ContextSupportUITypeEditor).propertyGrid = Properties;
+            EditorServiceContext serviceContext = new EditorServiceContext(this, selEntity.Components, item.PropertyDescriptor);
+            selEntity.Components = typeEditor.EditValue(serviceContext, serviceContext, selEntity.Components) as ComponentManager;
             // Marks the level modified only when the service context reports an actual change.
-            if (server.IsValueChanged()) editorActions.MarkModified();
+            if (serviceContext.IsValueChanged()) editorActions.MarkModified();
         }
     }
 
@@ -3134,11 +3134,11 @@ public sealed class EditorContext : Form
         if (item != null)
         {
             Entity selEntity = GetActiveSession().GetSingleSelectedEntity();
-            UITypeEditor uiT = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
-            (uiT as ContextSupportUITypeEditor).propertyGrid = Properties;
-            EditorServiceContext server = new EditorServiceContext(this, selEntity.Components, item.PropertyDescriptor);
-            selEntity.Objects = uiT.EditValue(server, server, selEntity.Objects) as EntityList;
-            if (server.IsValueChanged()) editorActions.MarkModified();
+            UITypeEditor typeEditor = (UITypeEditor)item.PropertyDescriptor.GetEditor(typeof(UITypeEditor));
+            (typeEditor as ContextSupportUITypeEditor).propertyGrid = Properties;
+            EditorServiceContext serviceContext = new EditorServiceContext(this, selEntity.Components, item.PropertyDescriptor);
+            selEntity.Objects = typeEditor.EditValue(serviceContext, serviceContext, selEntity.Objects) as EntityList;
+            if (serviceContext.IsValueChanged()) editorActions.MarkModified();
         }
     }
 
@@ -3233,14 +3233,14 @@ public sealed class EditorContext : Form
     /// Gets the ground location for an entity, the selected objects or the camera.
     /// </summary>
     /// <returns>The location with Z set to 0</returns>
-    internal Vector3 GetSpawnLocation(Entity loc)
+    internal Vector3 GetSpawnLocation(Entity entity)
     {
         // Uses, in order: the given entity's location, the average of the selected entities that
         // have one, or the camera's ground point. Selected (10,0) and (30,0) give (20,0). Z is always set to 0.
         Vector3 oldLoc = Vector3.Zero;
-        if (loc != null)
+        if (entity != null)
         {
-            WorldComponent wc = loc.GetComp<WorldComponent>();
+            WorldComponent wc = entity.GetComp<WorldComponent>();
             if (wc != null) oldLoc = wc.Location;
         }
         else if (GetActiveSession().SelectedEntities != null)
@@ -3419,9 +3419,9 @@ public sealed class EditorContext : Form
 
     private void PictureBox_DoubleClick(object sender, EventArgs e)
     {
-        // _mouseIsDown holds the time until which double clicks are ignored. DateTime.MinValue
+        // Double clicks are ignored until the time in _ignoreDoubleClicksUntil. DateTime.MinValue
         // lets every double click through.
-        if (DateTime.Now > _mouseIsDown)
+        if (DateTime.Now > _ignoreDoubleClicksUntil)
         {
             EditComponents_Click(sender, e);
         }
@@ -3468,23 +3468,23 @@ public sealed class EditorContext : Form
                 {
                     // Ctrl toggles: the picked entity is dropped if present, otherwise appended.
                     // Picking empty space with Ctrl changes nothing.
-                    bool flag = true;
-                    var newArr = new List<object>();
+                    bool addPicked = true;
+                    var newSelection = new List<object>();
                     if (GetActiveSession().SelectedEntities != null)
                     {
-                        newArr.Capacity = GetActiveSession().SelectedEntities.Count + 1;
+                        newSelection.Capacity = GetActiveSession().SelectedEntities.Count + 1;
                         for (int i = 0; i < GetActiveSession().SelectedEntities.Count; i++)
                         {
-                            if (GetActiveSession().SelectedEntities[i] == pickedEntity) { flag = false; }
+                            if (GetActiveSession().SelectedEntities[i] == pickedEntity) { addPicked = false; }
                             else
-                                newArr.Add(GetActiveSession().SelectedEntities[i]);
+                                newSelection.Add(GetActiveSession().SelectedEntities[i]);
                         }
                     }
 
-                    if (flag) newArr.Add(pickedEntity);
+                    if (addPicked) newSelection.Add(pickedEntity);
 
                     //Set the selection
-                    this.SelectObjects(newArr);
+                    this.SelectObjects(newSelection);
                 }
             }//OR IT REPLACES IT ENTIRELY
             else if (pickedEntity == null || GetActiveSession().SelectedEntities == null || GetActiveSession().SelectedEntities.Count <= 1 || !GetActiveSession().SelectedEntities.Contains(pickedEntity))
@@ -3560,7 +3560,7 @@ public sealed class EditorContext : Form
             {
                 // While dragging, double clicks are ignored until one system double-click interval
                 // after the last move. PictureBox_DoubleClick compares against this time.
-                _mouseIsDown = DateTime.Now + TimeSpan.FromMilliseconds(SystemInformation.DoubleClickTime);
+                _ignoreDoubleClicksUntil = DateTime.Now + TimeSpan.FromMilliseconds(SystemInformation.DoubleClickTime);
             }
         }
 
@@ -3590,20 +3590,20 @@ public sealed class EditorContext : Form
             && GetActiveSession().IsBoxSelecting())
         {
             IEnumerable<PickResult> results = GetActiveSession().GetObjectsInSelectionBox();
-            HashSet<object> hashinatorScript = new HashSet<object>();
-            foreach (PickResult article in results) hashinatorScript.Add(article.Target);
+            HashSet<object> boxSelection = new HashSet<object>();
+            foreach (PickResult result in results) boxSelection.Add(result.Target);
             // Ctrl with a box selection toggles each already-selected entity: ones inside the box
             // are dropped, the others kept. Box {A,B} with selection {B,C} gives {A,C}.
             if (InputHelper.IsLeftControlDown() && GetActiveSession().SelectedEntities != null)
             {
                 foreach (Entity en in GetActiveSession().SelectedEntities)
                 {
-                    if (hashinatorScript.Contains(en)) hashinatorScript.Remove(en);
-                    else hashinatorScript.Add(en);
+                    if (boxSelection.Contains(en)) boxSelection.Remove(en);
+                    else boxSelection.Add(en);
                 }
             }
 
-            this.SelectObjects(hashinatorScript);
+            this.SelectObjects(boxSelection);
             GetActiveSession().ClearBoxSelection();
         }
     }
@@ -3656,17 +3656,17 @@ public sealed class EditorContext : Form
                 //mouse pointer is in the viewport
                 if (drgevent.Data.GetData(typeof(Entity)) != null)
                 {
-                    Entity test = drgevent.Data.GetData(typeof(Entity)) as Entity;
-                    Entity testArg = test.CreateInstance();
+                    Entity draggedType = drgevent.Data.GetData(typeof(Entity)) as Entity;
+                    Entity newEntity = draggedType.CreateInstance();
 
                     if (Settings.Default.Edit_PrependNew)
-                        testArg.Name = ObfuscatedStrings.DecodeString(960012622) + test.Name;
+                        newEntity.Name = ObfuscatedStrings.DecodeString(960012622) + draggedType.Name;
 
-                    GetActiveSession().Objects.Add(testArg);
-                    InputHelper.MoveSpriteToFront(GetActiveSession(), testArg);
+                    GetActiveSession().Objects.Add(newEntity);
+                    InputHelper.MoveSpriteToFront(GetActiveSession(), newEntity);
 
                     RefreshObjectList();
-                    this.SelectObject(testArg);
+                    this.SelectObject(newEntity);
                     // Places the new object at the drop point, with the mouse as grab point.
                     GetActiveSession().DragSelectionTo(Vector2.Zero);
                     IEditorSelectable selectable = GetActiveSession().GetSingleSelectedEntity().GetComp<IEditorSelectable>();
@@ -3702,11 +3702,11 @@ public sealed class EditorContext : Form
         /// <summary>
         /// Equal names fall back to ID, so rows with the same name keep a fixed order.
         /// </summary>
-        public int CompareTo(EntityNameComparer obj2)
+        public int CompareTo(EntityNameComparer other)
         {
-            int retResult = this._entity.Name.CompareTo(obj2._entity.Name);
+            int retResult = this._entity.Name.CompareTo(other._entity.Name);
             if (retResult == 0) // duplicate names, compare by ID instead
-                retResult = _entity.ID.CompareTo(obj2._entity.ID);
+                retResult = _entity.ID.CompareTo(other._entity.ID);
             return retResult;
         }
     }
