@@ -184,9 +184,7 @@ public sealed class EditorContext : Form
 
     private void listViewObjects_KeyDown(object sender, KeyEventArgs e)
     {
-        Keys key = e.KeyCode;
-
-        if (key == Keys.Delete)
+        if (e.KeyCode == Keys.Delete)
         {
             DeleteSelectedObjects();
             e.Handled = true;
@@ -2599,7 +2597,7 @@ public sealed class EditorContext : Form
         if (_lastListViewColClick != 0) return;
         if (e.Data.GetDataPresent(typeof(DragPayload)))
         {
-            int from = Convert.ToInt32(((DragPayload)e.Data.GetData(typeof(DragPayload))).ItemIndex);
+            int from = ((DragPayload)e.Data.GetData(typeof(DragPayload))).ItemIndex;
             int to = ListViewNative.HitTestIndex(listViewObjects, listViewObjects.PointToClient(new Point(e.X, e.Y)));
             if (to != -1 && from != to)
             {
@@ -2951,8 +2949,8 @@ public sealed class EditorContext : Form
 
     private void ShowAnimationDebug_SelectedValueChanged(object sender, EventArgs e)
     {
-        // Animation drawing is on only for the third entry; the other entries turn it off.
-        Global.Game.DebugFlags[DebugFlag.DrawAnimation] = this.cboEditor_ShowAnimationDebug.SelectedIndex == 2;
+        // Animation drawing is on only for the Always entry; the other entries turn it off.
+        Global.Game.DebugFlags[DebugFlag.DrawAnimation] = this.cboEditor_ShowAnimationDebug.SelectedIndex == (int)YargisEditor.GameSupport.AnimationDebugMode.Always;
         SaveSettings();
     }
 
