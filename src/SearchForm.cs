@@ -173,20 +173,18 @@ public sealed partial class SearchForm : Form
 			// Index order keeps the results in document order.
 			for (int i = 0; i < jarray.Count; i++)
 			{
-				string text = path;
-				object prefix;
-				if (text == string.Empty)
+				string itemPath = path;
+				if (itemPath == string.Empty)
 				{
-					text = string.Concat(ObfuscatedStrings.DecodeString(959981183), i, ObfuscatedStrings.DecodeString(959981127));
+					itemPath = string.Concat(ObfuscatedStrings.DecodeString(959981183), i, ObfuscatedStrings.DecodeString(959981127));
 				}
 				else
 				{
-					prefix = text;
-					text = string.Concat(prefix, ObfuscatedStrings.DecodeString(959981183), i, ObfuscatedStrings.DecodeString(959981127));
+					itemPath = string.Concat(itemPath, ObfuscatedStrings.DecodeString(959981183), i, ObfuscatedStrings.DecodeString(959981127));
 				}
-				foreach (string[] row2 in SearchForm.SearchToken(query, text, matcher, jarray[i]))
+				foreach (string[] row in SearchForm.SearchToken(query, itemPath, matcher, jarray[i]))
 				{
-					yield return row2;
+					yield return row;
 				}
 			}
             yield break;
@@ -196,27 +194,27 @@ public sealed partial class SearchForm : Form
         {
 			foreach (KeyValuePair<string, JToken> keyValuePair in jobject)
 			{
-				string text2 = path;
-				if (text2 == string.Empty)
+				string propertyPath = path;
+				if (propertyPath == string.Empty)
 				{
-					text2 = keyValuePair.Key;
+					propertyPath = keyValuePair.Key;
 				}
 				else
 				{
-					text2 = text2 + ObfuscatedStrings.DecodeString(960030867) + keyValuePair.Key;
+					propertyPath = propertyPath + ObfuscatedStrings.DecodeString(960030867) + keyValuePair.Key;
 				}
 				// Same name test as for a JProperty, because enumerating a JObject yields
 				// key/value pairs rather than JProperty tokens.
 				if (matcher(keyValuePair.Key, query))
 				{
 					match = new string[2];
-					match[0] = text2;
+					match[0] = propertyPath;
 					match[1] = string.Format(ObfuscatedStrings.DecodeString(959981158), keyValuePair.Key);
 					yield return match;
 				}
-				foreach (string[] row3 in SearchForm.SearchToken(query, text2, matcher, keyValuePair.Value))
+				foreach (string[] row in SearchForm.SearchToken(query, propertyPath, matcher, keyValuePair.Value))
 				{
-					yield return row3;
+					yield return row;
 				}
 			}
             yield break;
