@@ -92,19 +92,18 @@ internal static partial class ListViewNative
 
     private static void ApplySortIcon(this ListView listView, int column, SortOrder order)
     {
-        int num = 0;
+        int index = 0;
         // 4127 is LVM_GETHEADER; column formats are read and written on the header control, not on
         // the list itself.
         IntPtr hWnd = SendMessage(listView.Handle, 4127u, IntPtr.Zero, IntPtr.Zero);
-        while (num <= listView.Columns.Count - 1)
+        while (index <= listView.Columns.Count - 1)
         {
-            IntPtr intPtr = new IntPtr(num);
+            IntPtr wParam = new IntPtr(index);
             ListViewColumnData lParam = default(ListViewColumnData);
             lParam.mask = ListViewColumnMask.Format;
-            ListViewColumnData lParam2 = lParam;
             // Only the format field is requested, so the other fields stay default and are not
             // read back.
-            if (SendMessage(hWnd, 4619u, intPtr, ref lParam2) == IntPtr.Zero)
+            if (SendMessage(hWnd, 4619u, wParam, ref lParam) == IntPtr.Zero)
             {
                 // A zero return means the header rejected the request; Win32Exception picks up the
                 // last error, which SetLastError keeps.
@@ -113,35 +112,35 @@ internal static partial class ListViewNative
 
             // Only the chosen column gets an arrow, and every other column has its arrows cleared,
             // so at most one arrow is ever shown.
-            if (order != SortOrder.None && num == column)
+            if (order != SortOrder.None && index == column)
             {
                 switch (order)
                 {
                 case SortOrder.Ascending:
                     // The opposite flag is cleared first because both flags set together would not
                     // give one clear direction.
-                    lParam2.format &= ~ListViewColumnFormat.SortDown;
-                    lParam2.format |= ListViewColumnFormat.SortUp;
+                    lParam.format &= ~ListViewColumnFormat.SortDown;
+                    lParam.format |= ListViewColumnFormat.SortUp;
                     break;
                 case SortOrder.Descending:
-                    lParam2.format &= ~ListViewColumnFormat.SortUp;
-                    lParam2.format |= ListViewColumnFormat.SortDown;
+                    lParam.format &= ~ListViewColumnFormat.SortUp;
+                    lParam.format |= ListViewColumnFormat.SortDown;
                     break;
                 }
             }
             else
             {
-                lParam2.format &= ~(ListViewColumnFormat.SortUp | ListViewColumnFormat.SortDown);
+                lParam.format &= ~(ListViewColumnFormat.SortUp | ListViewColumnFormat.SortDown);
             }
 
             // The modified format is written back with the same column index that was used to read
             // it.
-            if (SendMessage(hWnd, 4620u, intPtr, ref lParam2) == IntPtr.Zero)
+            if (SendMessage(hWnd, 4620u, wParam, ref lParam) == IntPtr.Zero)
             {
                 throw new Win32Exception();
             }
 
-            num++;
+            index++;
         }
     }
 }
