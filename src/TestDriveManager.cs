@@ -47,7 +47,7 @@ internal static class TestDriveManager
             // The session end event may fire on a thread other than the UI thread, so EndTestDrive
             // is marshalled onto the editor's thread.
             if (_selnerexEditor.InvokeRequired)
-                _selnerexEditor.Invoke((Delegate)(new MethodInvoker(_selnerexEditor.EndTestDrive)));
+                _selnerexEditor.Invoke(new MethodInvoker(_selnerexEditor.EndTestDrive));
             else
                 _selnerexEditor.EndTestDrive();
 
@@ -57,7 +57,7 @@ internal static class TestDriveManager
         }
     }
 
-    public static bool StartTestDrive(EditorContext _selnerexEditor)
+    public static bool StartTestDrive(EditorContext selnerexEditor)
     {
         Console.WriteLine("PlayLevel");
         var selnerexSession = Global.Session as EditorSession;
@@ -72,7 +72,7 @@ internal static class TestDriveManager
             var count = levelBuffer.Count(c => c > 127);
             if (count > 0)
             {
-                var choice = MessageBox.Show(_selnerexEditor, EditorStrings.NonASCIIDialog_TestDrive_Message_Part2, EditorStrings.NonAsciiDialog_Title, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
+                var choice = MessageBox.Show(selnerexEditor, EditorStrings.NonASCIIDialog_TestDrive_Message_Part2, EditorStrings.NonAsciiDialog_Title, MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 
                 if (choice != DialogResult.Yes)
                     return false;
@@ -89,8 +89,8 @@ internal static class TestDriveManager
         // when the test ends.
         camData = selnerexSession.SaveCameraState();
 
-        TestDriveManager._selnerexEditor = _selnerexEditor;
-        _selnerexEditor.OnStartNewLevelSession();
+        TestDriveManager._selnerexEditor = selnerexEditor;
+        selnerexEditor.OnStartNewLevelSession();
 
         Global.Session = null;
 
@@ -123,15 +123,15 @@ internal static class TestDriveManager
 /// </summary>
 internal sealed class EditorServiceContext : ITypeDescriptorContext, IServiceProvider, System.Windows.Forms.Design.IWindowsFormsEditorService
 {
-    private readonly System.Windows.Forms.IWin32Window _edT;
+    private readonly System.Windows.Forms.IWin32Window owner;
     private readonly object instance;
     private readonly PropertyDescriptor _propDesc;
     private bool valueChanged = false;
 
-    public EditorServiceContext(System.Windows.Forms.IWin32Window _edT, object _Instance, PropertyDescriptor propDesc)
+    public EditorServiceContext(System.Windows.Forms.IWin32Window owner, object instance, PropertyDescriptor propDesc)
     {
-        this._edT = _edT;
-        this.instance = _Instance;
+        this.owner = owner;
+        this.instance = instance;
         this._propDesc = propDesc;
 
         this.SetValueChanged(false);
@@ -191,7 +191,7 @@ internal sealed class EditorServiceContext : ITypeDescriptorContext, IServicePro
     System.Windows.Forms.DialogResult System.Windows.Forms.Design.IWindowsFormsEditorService.ShowDialog(System.Windows.Forms.Form dialog)
     {
         // The dialog is owned by the given window, so it stays modal over the editor.
-        return dialog.ShowDialog(this._edT);
+        return dialog.ShowDialog(this.owner);
     }
 
     void System.Windows.Forms.Design.IWindowsFormsEditorService.CloseDropDown()
