@@ -179,7 +179,7 @@ public sealed class EditorSession : GameSession {
 				}
 			}
 			
-			PlaceEntity(GetSingleSelectedEntity(), (float)newX + doNotAlignOffset.X, (float)newY + doNotAlignOffset.Y);
+			PlaceEntity(GetSingleSelectedEntity(), newX + doNotAlignOffset.X, newY + doNotAlignOffset.Y);
 		} else {
 			Vector3 centerDiff = Vector3.Zero; {
 				if(AlignToGrid) {
@@ -238,8 +238,8 @@ public sealed class EditorSession : GameSession {
 						double tempMultiplier = Math.Floor(angle / snap);
 						float remainder = angle % snap;
 						// This rounds to the nearest multiple of snap. With snap = pi/4 and angle
-						// = 0.5, Floor gives 0 and the remainder 0.5 is below pi/8 (about 0.39)...
-						// it is above, so the result is pi/4. An angle exactly halfway rounds up.
+						// = 0.5, Floor gives 0 and the remainder 0.5 is above pi/8 (about 0.39),
+						// so the result is pi/4. An angle exactly halfway rounds up.
 						if(remainder >= snap / 2) { tempMultiplier++; }
 						angle = (float) tempMultiplier * snap;
 					}
@@ -693,12 +693,12 @@ public sealed class EditorSession : GameSession {
 		return new Tuple<bool, Vector3, Vector3>(IsNegativeDepthAllowedState(), new Vector3(cameraYawAngle, cameraPitchAngle, cameraRollAngle), CurrentCameraLocation);
 	}
 
-	public void RestoreCameraState(Tuple<bool, Vector3, Vector3> stuff) {
-		SetRotTransMode(stuff.Item1);
-		cameraYawAngle = stuff.Item2.X;
-		cameraPitchAngle = stuff.Item2.Y;
-		cameraRollAngle = stuff.Item2.Z;
-		CurrentCameraLocation = stuff.Item3;
+	public void RestoreCameraState(Tuple<bool, Vector3, Vector3> cameraState) {
+		SetRotTransMode(cameraState.Item1);
+		cameraYawAngle = cameraState.Item2.X;
+		cameraPitchAngle = cameraState.Item2.Y;
+		cameraRollAngle = cameraState.Item2.Z;
+		CurrentCameraLocation = cameraState.Item3;
 		UpdateCameraOrientation();
 	}
 
