@@ -28,7 +28,7 @@ public sealed class LevelFileManager
 
     #region Methods
 
-    public LevelFileManager(EditorContext selnerexOverlay)
+    public LevelFileManager(EditorContext selnerexEditor)
     {
         this.openFileDialog = new OpenFileDialog();
         this.openFileDialog.Filter = Yargis.EditorStrings.SaveLoadOpenFileDialogFilter;
@@ -36,7 +36,7 @@ public sealed class LevelFileManager
         this.saveFileDialog = new SaveFileDialog();
         this.saveFileDialog.Filter = Yargis.EditorStrings.SaveLoadSaveFileDialogFilter;
 
-        _selnerexEditor = selnerexOverlay;
+        _selnerexEditor = selnerexEditor;
 
         // Seeds the remembered dialog folder on first run so the open and save dialogs have a
         // starting directory.
