@@ -34,12 +34,12 @@ internal sealed class UniqueStringDefaultProvider : Wexman.Design.DefaultProvide
     /// The counter is shared by all instances, so the numbers keep rising across the whole process;
     /// the first default is "Name1".
     /// </summary>
-    static int i = 0;
+    static int counter = 0;
 
     public override string GetDefault(Wexman.Design.DefaultUsage usage)
     {
-        i++;
-        return "Name" + i;
+        counter++;
+        return "Name" + counter;
     }
 }
 #endregion

@@ -35,7 +35,7 @@ public sealed class ConsoleForm : Form
     /// <summary>
     /// When the form closes, stop using the custom console.
     /// </summary>
-    private void FormClosedObtainStream(object sender, FormClosedEventArgs e)
+    private void FormClosedReleaseStream(object sender, FormClosedEventArgs e)
     {
         // Detaches the console writer so later Lua output no longer targets this form's text box
         // after the form closes.
@@ -326,7 +326,7 @@ public sealed class ConsoleForm : Form
         this.MinimumSize = new System.Drawing.Size(300, 300);
         this.Name = "ConsoleForm";
         this.Text = "Mapping Console";
-        this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormClosedObtainStream);
+        this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormClosedReleaseStream);
         this.contextMenuStripConsole.ResumeLayout(false);
         this.ResumeLayout(false);
         this.PerformLayout();

@@ -29,9 +29,9 @@ internal sealed class ToolTipStore
             {
                 CsvFile csvMain = new CsvFile();
 
-                string td = File.ReadAllText(file, System.Text.Encoding.UTF8);
+                string csvText = File.ReadAllText(file, System.Text.Encoding.UTF8);
                 // The first record is read as a header row.
-                csvMain.Populate(true, td, System.Text.Encoding.UTF8, false);
+                csvMain.Populate(true, csvText, System.Text.Encoding.UTF8, false);
 
                 for (int i = 0; i < csvMain.RecordCount; i++)
                 {
