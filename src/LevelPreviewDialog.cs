@@ -131,7 +131,7 @@ public sealed class LevelPreviewDialog : Form
 		this.currentPreviewPictureBox.SizeMode = PictureBoxSizeMode.Zoom;
 		this.currentPreviewPictureBox.TabIndex = 0;
 		this.currentPreviewPictureBox.TabStop = false;
-		this.newPreviewGroupBox.Anchor = (AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right);
+		this.newPreviewGroupBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 		this.newPreviewGroupBox.Controls.Add(this.removePreviewButton);
 		this.newPreviewGroupBox.Controls.Add(this.generatePreviewButton);
 		this.newPreviewGroupBox.Controls.Add(this.browsePreviewButton);
@@ -203,7 +203,7 @@ public sealed class LevelPreviewDialog : Form
 			this.autoGeneratePreviewCheckBox.Checked = false;
 			this.UpdateNewPreview();
 		};
-		this.newPreviewPictureBox.Anchor = (AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right);
+		this.newPreviewPictureBox.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 		this.newPreviewPictureBox.Location = new Point(6, 20);
 		this.newPreviewPictureBox.Name = "newPreview_pb";
 		this.newPreviewPictureBox.Size = new Size(300, 225);

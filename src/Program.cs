@@ -142,7 +142,7 @@ static class Program
             game.Show();
         };
 
-        ((Microsoft.Xna.Framework.Game)game.Game).Run();
+        game.Game.Run();
         return;
     }
 
