@@ -37,14 +37,13 @@ internal sealed class GenericDictionaryTypeDescriptor<TKey, TValue> : CustomType
 		genericDictionaryEditorAttribute.KeyDefaultProviderType = keyDefaultProviderType;
 		// This is always null, so values never get a generated default.
 		genericDictionaryEditorAttribute.ValueDefaultProviderType = valueDefaultProviderType;
-		GenericDictionaryEditorAttribute genericDictionaryEditorAttribute2 = genericDictionaryEditorAttribute;
 		AttributeCollection attributes = base.GetAttributes();
 		// Two extra slots hold the new attributes. Base attributes keep their order, followed by
 		// the dictionary editor attribute and then the editor.
-		Attribute[] array = new Attribute[attributes.Count + 2];
-		attributes.CopyTo(array, 0);
-		array[array.Length - 1] = editorAttribute;
-		array[array.Length - 2] = genericDictionaryEditorAttribute2;
-		return new AttributeCollection(array);
+		Attribute[] result = new Attribute[attributes.Count + 2];
+		attributes.CopyTo(result, 0);
+		result[result.Length - 1] = editorAttribute;
+		result[result.Length - 2] = genericDictionaryEditorAttribute;
+		return new AttributeCollection(result);
 	}
 }

@@ -79,7 +79,7 @@ internal sealed class ExtendedTypeDescriptionProvider : TypeDescriptionProvider
         TypeDescriptor.AddProvider(new ExtendedTypeDescriptionProvider(TypeDescriptor.GetProvider(typeof(Yargis.EditorExport))), typeof(Yargis.EditorExport));
     }
 
-    internal ExtendedTypeDescriptionProvider(TypeDescriptionProvider _baseProvider) : base(_baseProvider) { }
+    internal ExtendedTypeDescriptionProvider(TypeDescriptionProvider baseProvider) : base(baseProvider) { }
 
     public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
     {

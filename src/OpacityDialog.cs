@@ -120,18 +120,18 @@ public sealed class OpacityDialog : Form
 
 internal sealed class OpacityEditorDescriptor : CustomTypeDescriptor
 {
-    private string AssemblyQualifiedName;
+    private string assemblyName;
 
     internal OpacityEditorDescriptor(Type type, ICustomTypeDescriptor parent)
       : base(parent)
     {
-        this.AssemblyQualifiedName = type.Assembly.FullName;
+        this.assemblyName = type.Assembly.FullName;
     }
 
     public override AttributeCollection GetAttributes()
     {
         // The editor type name is qualified with the given type's assembly name.
-        var attr = new EditorAttribute("YargisEditor.GUI.OpacitySetEditor, " + this.AssemblyQualifiedName,
+        var attr = new EditorAttribute("YargisEditor.GUI.OpacitySetEditor, " + this.assemblyName,
                                        typeof(System.Drawing.Design.UITypeEditor));
         AttributeCollection atts = base.GetAttributes();
         Attribute[] arr = new Attribute[atts.Count + 1];

@@ -5,7 +5,7 @@ using Wexman.Design;
 /// </summary>
 internal sealed class SequentialIntDefaultProvider : DefaultProvider<int>
 {
-  static int defaultorderspriorities = 0;
+  static int counter = 0;
 
   public SequentialIntDefaultProvider()
   {
@@ -14,7 +14,7 @@ internal sealed class SequentialIntDefaultProvider : DefaultProvider<int>
   public override int GetDefault(DefaultUsage usage)
   {
     // The counter is static, so it is never reset between editors while the process runs.
-    defaultorderspriorities++;
-    return defaultorderspriorities;
+    counter++;
+    return counter;
   }
 }
