@@ -38,8 +38,8 @@ public sealed class ComponentEditorForm : IEditorForm {
     private System.Windows.Forms.ColumnHeader columnCategory;
     private System.Windows.Forms.ColumnHeader columnDescription;
     private System.Windows.Forms.Label labelMove;
-    private IWindowsFormsEditorService m_serviceProvider;
-    private ListViewItemSorter mylistViewSorter;
+    private IWindowsFormsEditorService m_editorService;
+    private ListViewItemSorter listViewSorter;
     private Entity m_editedEntity;
 
     /// <summary>
@@ -51,8 +51,8 @@ public sealed class ComponentEditorForm : IEditorForm {
         InitializeComponent();
         DialogResult = System.Windows.Forms.DialogResult.Cancel;
         ChangedMessage = Strings.ComponentEditorChangedMessage;
-        mylistViewSorter = new ListViewItemSorter();
-        avalChoices.ListViewItemSorter = mylistViewSorter;
+        listViewSorter = new ListViewItemSorter();
+        avalChoices.ListViewItemSorter = listViewSorter;
     }
 
     /// <summary>
@@ -441,7 +441,7 @@ public sealed class ComponentEditorForm : IEditorForm {
         // data stay) before the list and preview are filled from it.
         GetEntity().Components.Destroy();
 
-        m_serviceProvider = edSvc;
+        m_editorService = edSvc;
         // Changed is reset after the title is built and before the lists are filled, so loading
         // never counts as an edit.
         BaseTitle = String.Concat(Strings.ComponentsEditorTitle, GetEntity().Name);
@@ -485,27 +485,27 @@ public sealed class ComponentEditorForm : IEditorForm {
         string description;
         // A set, so an assembly that is both the core assembly and a mod search assembly is
         // scanned only once and its types are not listed twice.
-        var cassemblies = new HashSet<Assembly>();
+        var assemblies = new HashSet<Assembly>();
 
         var compType = typeof(EntityComponent);
 
-        cassemblies.Add(compType.Assembly);
+        assemblies.Add(compType.Assembly);
 
         foreach (var assembly in ModLoader.SearchAssemblies) {
-            cassemblies.Add(assembly);
+            assemblies.Add(assembly);
         }
 
         bool addIt;
         BrowsableAttribute browsableAttr;
 
         avalChoices.BeginUpdate();
-        foreach (var tassembly in cassemblies) {
-            foreach (var otype in tassembly.GetTypes()) {
+        foreach (var assembly in assemblies) {
+            foreach (var type in assembly.GetTypes()) {
                 // Only concrete subclasses are listed, since abstract types cannot be created by
                 // AddNewComponent.
-                if (otype.IsSubclassOf(compType) && !otype.IsAbstract) {
+                if (type.IsSubclassOf(compType) && !type.IsAbstract) {
                     addIt = true;
-                    foreach (var attrib in otype.GetCustomAttributes(typeof(BrowsableAttribute), false)) {
+                    foreach (var attrib in type.GetCustomAttributes(typeof(BrowsableAttribute), false)) {
                         browsableAttr = attrib as BrowsableAttribute;
                         // A type marked Browsable(false) is left out of the list of choices.
                         if (browsableAttr != null && !browsableAttr.Browsable) {
@@ -515,9 +515,9 @@ public sealed class ComponentEditorForm : IEditorForm {
                     }
                     if (addIt) {
                         category = String.Empty;
-                        outputName = otype.Name;
+                        outputName = type.Name;
                         description = String.Empty;
-                        var attribs = otype.GetCustomAttributes(typeof(ComponentDescriptorAttribute), false);
+                        var attribs = type.GetCustomAttributes(typeof(ComponentDescriptorAttribute), false);
                         if (attribs.Length > 0) {
                             desc = attribs[0] as ComponentDescriptorAttribute;
                             category = desc.ComponentCategory.ToString();
@@ -527,10 +527,10 @@ public sealed class ComponentEditorForm : IEditorForm {
                             if (!String.IsNullOrWhiteSpace(desc.FriendlyName)) {
                                 switch (Properties.Settings.Default.Components_ListType) {
                                     case ComponentEditorDisplayMode.TypeAfterFriendly:
-                                        outputName = desc.FriendlyName + " (" + otype.Name + ")";
+                                        outputName = desc.FriendlyName + " (" + type.Name + ")";
                                         break;
                                     case ComponentEditorDisplayMode.TypeOnly:
-                                        outputName = otype.Name;
+                                        outputName = type.Name;
                                         break;
                                     default:
                                         outputName = desc.FriendlyName;
@@ -540,7 +540,7 @@ public sealed class ComponentEditorForm : IEditorForm {
                         }
                         // The Tag keeps the Type so adding does not depend on the displayed text,
                         // which changes with the display mode.
-                        avalChoices.Items.Add(new ListViewItem(new string[] { outputName, category, description }) { Tag = otype } );
+                        avalChoices.Items.Add(new ListViewItem(new string[] { outputName, category, description }) { Tag = type } );
                     }
                 }
             }
@@ -548,8 +548,8 @@ public sealed class ComponentEditorForm : IEditorForm {
 
         // Resets the sorter to ascending by name before the first sort, so the state checked by
         // the column click handler matches what is shown.
-        mylistViewSorter.SetSortColumn(0);
-        mylistViewSorter.SetSortOrder(SortOrder.Ascending);
+        listViewSorter.SetSortColumn(0);
+        listViewSorter.SetSortOrder(SortOrder.Ascending);
 
         avalChoices.Sort();
         avalChoices.EndUpdate();
@@ -660,9 +660,9 @@ public sealed class ComponentEditorForm : IEditorForm {
             // A generic component type needs a type argument picked by the user; cancelling the
             // picker or picking nothing adds no component.
             if (compType.IsGenericType) {
-                var unknown = new TypePickerDialog(compType);
-                if (unknown.ShowDialog(this) == DialogResult.OK && unknown.GetSelectedType() != null) {
-                    newcomp = (EntityComponent)Activator.CreateInstance(compType.MakeGenericType(unknown.GetSelectedType()));
+                var picker = new TypePickerDialog(compType);
+                if (picker.ShowDialog(this) == DialogResult.OK && picker.GetSelectedType() != null) {
+                    newcomp = (EntityComponent)Activator.CreateInstance(compType.MakeGenericType(picker.GetSelectedType()));
                 }
                 else {
                     return;
@@ -728,15 +728,15 @@ public sealed class ComponentEditorForm : IEditorForm {
     /// ascending and descending.
     /// </summary>
     private void avalChoices_ColumnClick(object sender, ColumnClickEventArgs e) {
-        if (e.Column != mylistViewSorter.GetSortColumn()) {
-            mylistViewSorter.SetSortColumn(e.Column);
-            mylistViewSorter.SetSortOrder(SortOrder.Ascending);
-        } else if (mylistViewSorter.GetSortOrder() == SortOrder.Ascending) {
-            mylistViewSorter.SetSortOrder(SortOrder.Descending);
+        if (e.Column != listViewSorter.GetSortColumn()) {
+            listViewSorter.SetSortColumn(e.Column);
+            listViewSorter.SetSortOrder(SortOrder.Ascending);
+        } else if (listViewSorter.GetSortOrder() == SortOrder.Ascending) {
+            listViewSorter.SetSortOrder(SortOrder.Descending);
         } else {
-            mylistViewSorter.SetSortOrder(SortOrder.Ascending);
+            listViewSorter.SetSortOrder(SortOrder.Ascending);
         }
-        ListViewNative.SetSortIcon(avalChoices, e.Column, mylistViewSorter.GetSortOrder());
+        ListViewNative.SetSortIcon(avalChoices, e.Column, listViewSorter.GetSortOrder());
         avalChoices.Sort();
     }
 
