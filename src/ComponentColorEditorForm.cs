@@ -202,7 +202,7 @@ public sealed class ComponentColorEditorForm : Form
 		referenceValues = new Dictionary<string, Primitive3D>[entities.Count];
 		originalValues[0] = new Dictionary<string, Primitive3D>();
 		referenceValues[0] = new Dictionary<string, Primitive3D>();
-		HashSet<string> hashSet = new HashSet<string>();
+		HashSet<string> names = new HashSet<string>();
 		for (int i = 0; i < entities[0].Components.Count; i++)
 		{
 			Primitive3D primitive3D = entities[0].Components[i] as Primitive3D;
@@ -213,26 +213,26 @@ public sealed class ComponentColorEditorForm : Form
 			DataGridViewRow dataGridViewRow = new DataGridViewRow();
 			dataGridViewRow.Tag = primitive3D.Name;
 			dataGridViewRow.CreateCells(gridEntities, primitive3D.Name, primitive3D.Alpha, primitive3D.Color);
-			dataGridViewRow.Cells[2].Style.BackColor = ColorExtensions.ToDrawingColor(primitive3D.Color);
-			dataGridViewRow.Cells[2].Style.ForeColor = GetContrastColor(dataGridViewRow.Cells[2].Style.BackColor);
+			dataGridViewRow.Cells[colorColumn].Style.BackColor = ColorExtensions.ToDrawingColor(primitive3D.Color);
+			dataGridViewRow.Cells[colorColumn].Style.ForeColor = GetContrastColor(dataGridViewRow.Cells[colorColumn].Style.BackColor);
 			// A duplicate name in the first entity makes name lookup ambiguous, so the load is
 			// refused. Dictionary.Add below would otherwise throw.
-			if (hashSet.Contains(primitive3D.Name))
+			if (names.Contains(primitive3D.Name))
 			{
 				return false;
 			}
-			hashSet.Add(primitive3D.Name);
+			names.Add(primitive3D.Name);
 			list.Add(dataGridViewRow);
 			referenceValues[0].Add(primitive3D.Name, primitive3D);
 			originalValues[0].Add(primitive3D.Name, primitive3D.Copy() as Primitive3D);
 		}
 		// An entity with no shape parts gives an empty set, which is treated as a failed load.
-		valid = hashSet.Count > 0;
+		valid = names.Count > 0;
 		for (int j = 1; j < entities.Count && valid; j++)
 		{
 			originalValues[j] = new Dictionary<string, Primitive3D>(originalValues[0].Count);
 			referenceValues[j] = new Dictionary<string, Primitive3D>(referenceValues[0].Count);
-			int num = 0;
+			int matchedCount = 0;
 			// The scan stops at the first unknown name, or at a name seen twice in this entity
 			// before Add, which would throw on it.
 			for (int k = 0; k < entities[j].Components.Count && valid; k++)
@@ -242,18 +242,18 @@ public sealed class ComponentColorEditorForm : Form
 				{
 					continue;
 				}
-				if (!hashSet.Contains(primitive3D2.Name) || referenceValues[j].ContainsKey(primitive3D2.Name))
+				if (!names.Contains(primitive3D2.Name) || referenceValues[j].ContainsKey(primitive3D2.Name))
 				{
 					valid = false;
 					break;
 				}
-				num++;
+				matchedCount++;
 				referenceValues[j].Add(primitive3D2.Name, primitive3D2);
 				originalValues[j].Add(primitive3D2.Name, primitive3D2.Copy() as Primitive3D);
 			}
 			// Every name found here is in the set, so an equal count means the same names. For
 			// example, 3 parts in the first entity and 2 here fails.
-			if (num != hashSet.Count)
+			if (matchedCount != names.Count)
 			{
 				valid = false;
 			}
@@ -265,7 +265,7 @@ public sealed class ComponentColorEditorForm : Form
 			{
 				gridEntities.Rows.Add(list[l]);
 			}
-			labelTitle.Text = string.Format(ObfuscatedStrings.DecodeString(959981492), hashSet.Count, selected_entities.Count, (hashSet.Count == 1) ? string.Empty : ObfuscatedStrings.DecodeString(959981411), (selected_entities.Count == 1) ? ObfuscatedStrings.DecodeString(960013214) : ObfuscatedStrings.DecodeString(960013192));
+			labelTitle.Text = string.Format(ObfuscatedStrings.DecodeString(959981492), names.Count, selected_entities.Count, (names.Count == 1) ? string.Empty : ObfuscatedStrings.DecodeString(959981411), (selected_entities.Count == 1) ? ObfuscatedStrings.DecodeString(960013214) : ObfuscatedStrings.DecodeString(960013192));
 		}
 		return valid;
 	}
@@ -397,7 +397,7 @@ public sealed class ComponentColorEditorForm : Form
 		{
 			JObject jObject = new JObject();
 			jObject.Add(ObfuscatedStrings.DecodeString(960012802), value.Name);
-			jObject.Add(ObfuscatedStrings.DecodeString(959980893), (float)value.Alpha);
+			jObject.Add(ObfuscatedStrings.DecodeString(959980893), value.Alpha);
 			jObject.Add(ObfuscatedStrings.DecodeString(959980863), value.Color.PackedValue);
 			jArray.Add(jObject);
 		}
