@@ -198,7 +198,7 @@ public sealed class EntityEditorForm : IEditorForm
             // selected.
             Entity prefab =
                 (prefabList.SelectedItem as NamedObject<Entity>)
-                .BackingObject as Entity;
+                .BackingObject;
 
             this.AddChildFromPrefab(prefab);
         }
@@ -211,24 +211,24 @@ public sealed class EntityEditorForm : IEditorForm
     private void AddChildFromPrefab(
         Entity prefab)
     {
-        Entity finalForm =
+        Entity child =
             prefab.CreateInstance();
 
         // Parent, owner and team are copied from the entity being edited, so a new child joins its
         // side rather than keeping the template's.
-        finalForm.Parent = m_TempObject;
-        finalForm.Owner = m_TempObject.Owner;
-        finalForm.Team = m_TempObject.Team;
+        child.Parent = m_TempObject;
+        child.Owner = m_TempObject.Owner;
+        child.Team = m_TempObject.Team;
 
         if (Settings.Default.Edit_PrependNew)
-            finalForm.Name = ObfuscatedStrings.DecodeString(960012622) + prefab.Name;
+            child.Name = ObfuscatedStrings.DecodeString(960012622) + prefab.Name;
 
-        m_TempObject.Objects.Add(finalForm);
+        m_TempObject.Objects.Add(child);
 
         // Inserted at index 0 to match the reversed order UpdateChildrenList builds, without
         // rebuilding the whole list.
-        this.childrenList.Items.Insert(0, finalForm);
-        this.childrenList.SelectedItem = finalForm;
+        this.childrenList.Items.Insert(0, child);
+        this.childrenList.SelectedItem = child;
 
         this.Changed = true;
     }

@@ -84,13 +84,13 @@ public sealed class NewEntityForm : Form
 
         // check options
         if (!String.IsNullOrWhiteSpace(this.tb_SphereRadius.Text)) {
-            this.GetEntity().Components.Add(CompFactory.Sphere((Single)this.tb_SphereRadius.GetSingle()));
+            this.GetEntity().Components.Add(CompFactory.Sphere(this.tb_SphereRadius.GetSingle()));
         }
         if (!String.IsNullOrWhiteSpace(this.tb_Mass.Text)) {
             this.GetEntity().Components.Add(CompFactory.Mass((Double)this.tb_Mass.GetSingle()));
         }
         if (!String.IsNullOrWhiteSpace(this.tb_MaxHP.Text)) {
-            this.GetEntity().Components.Add(CompFactory.HP((Single)this.tb_MaxHP.GetSingle()));
+            this.GetEntity().Components.Add(CompFactory.HP(this.tb_MaxHP.GetSingle()));
             this.GetEntity().Components.Add(CompFactory.Death());
         }
         if (!String.IsNullOrWhiteSpace(this.tb_MaxPower.Text)) {
