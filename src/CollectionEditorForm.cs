@@ -7,10 +7,10 @@ using System.ComponentModel;
 using YargisEditor.PropertySupport;
 
 /// <summary>
-/// Two-list editor: the left list holds candidates of type T0, the right the assigned items in
+/// Two-list editor: the left list holds candidates of type T, the right the assigned items in
 /// order.
 /// </summary>
-public sealed class CollectionEditorForm<T0> : IValueForm
+public sealed class CollectionEditorForm<T> : IValueForm
 {
   object inValue;
 
@@ -40,7 +40,7 @@ public sealed class CollectionEditorForm<T0> : IValueForm
     inValue = value;
 
     // Load all available items
-    EntitySelectionHelper.FillListBox(listBoxAvailable, "", typeof(T0), null, context.Instance, context);
+    EntitySelectionHelper.FillListBox(listBoxAvailable, "", typeof(T), null, context.Instance, context);
 
     // Load inValue
     listBoxAssigned.Items.Clear();
@@ -49,14 +49,14 @@ public sealed class CollectionEditorForm<T0> : IValueForm
   }
 
   /// <summary>
-  /// Builds a new List of T0 each call; every assigned item must cast to T0 or the cast throws.
+  /// Builds a new List of T each call; every assigned item must cast to T or the cast throws.
   /// </summary>
   public override object GetValue()
   {
     // Store all assigned items
-    List<T0> list = new List<T0>();
+    List<T> list = new List<T>();
     foreach (object item in listBoxAssigned.Items)
-      list.Add((T0)item);
+      list.Add((T)item);
 
     inValue = list;
     return inValue;

@@ -88,9 +88,9 @@ public sealed class TypeSelectorControl : UserControl
         itemsList.DoubleClick += delegate(object sender, EventArgs args)
         {
             Point point = itemsList.PointToClient(Cursor.Position);
-            for (int num = 0; num < itemsList.Items.Count; num++)
+            for (int i = 0; i < itemsList.Items.Count; i++)
             {
-                if (itemsList.GetItemRectangle(num).Contains(point))
+                if (itemsList.GetItemRectangle(i).Contains(point))
                 {
                     AcceptSelection(sender, args);
                     break;
@@ -209,8 +209,7 @@ public sealed class TypeSelectorControl : UserControl
 
     private void UpdateItems(object sender = null, EventArgs args = null)
     {
-        string text = searchBox.Text;
-        EntitySelectionHelper.FillListBox(itemsList, text, GetSelectedType(), selectedValue, instance, context);
+        EntitySelectionHelper.FillListBox(itemsList, searchBox.Text, GetSelectedType(), selectedValue, instance, context);
         // The placeholder entry is added after the fill and both inputs are disabled, so it can't
         // be chosen.
         if (!EntitySelectionHelper.HasItemsForType(GetSelectedType()))

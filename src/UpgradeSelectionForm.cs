@@ -21,10 +21,10 @@ public sealed class UpgradeSelectionForm : Form
   /// Lists every collected upgrade action, all checked by default, with the action stored in Tag
   /// for btnUpgrade_Click.
   /// </summary>
-  public UpgradeSelectionForm(GameSession Session)
+  public UpgradeSelectionForm(GameSession session)
   {
     InitializeComponent();
-    List<YargisEditor.LevelUpgrade.UpgradeAction> actions = LevelUpgrader.CollectUpgradeActions(Session);
+    List<YargisEditor.LevelUpgrade.UpgradeAction> actions = LevelUpgrader.CollectUpgradeActions(session);
     for (int i = 0; i < actions.Count; i++)
     {
       lvChanges.Items.Add(
