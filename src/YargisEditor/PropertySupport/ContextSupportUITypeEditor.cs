@@ -31,29 +31,28 @@ namespace YargisEditor.PropertySupport
         /// editor. Editors pass the service provider of EditValue, which serves the grid's editor
         /// service (Mono's grid serves it there only, not through the context).
         /// </summary>
-        protected System.Windows.Forms.PropertyGrid GetPropertyGrid(IServiceProvider e)
+        protected System.Windows.Forms.PropertyGrid GetPropertyGrid(IServiceProvider provider)
         {
-            return FindPropertyGrid(e, propertyGrid);
+            return FindPropertyGrid(provider, propertyGrid);
         }
 
-        internal static System.Windows.Forms.PropertyGrid FindPropertyGrid(IServiceProvider e, System.Windows.Forms.PropertyGrid property)
+        internal static System.Windows.Forms.PropertyGrid FindPropertyGrid(IServiceProvider provider, System.Windows.Forms.PropertyGrid fallback)
         {
             // The editor service is cast to Control; when it is one, the grid it sits in (Mono's
             // grid view sits in a border control inside the grid) is taken as the hosting grid.
-            IServiceProvider provider = e;
             if (provider != null)
             {
-                Control t = (provider.GetService(typeof(IWindowsFormsEditorService))) as Control;
-                if (t != null)
+                Control control = (provider.GetService(typeof(IWindowsFormsEditorService))) as Control;
+                if (control != null)
                 {
                     // Returns null rather than falling back when the service control is not in a
                     // PropertyGrid.
-                    while (t.Parent != null && !(t.Parent is PropertyGrid)) t = t.Parent;
-                    return t.Parent as PropertyGrid;
+                    while (control.Parent != null && !(control.Parent is PropertyGrid)) control = control.Parent;
+                    return control.Parent as PropertyGrid;
                 }
             }
-            if (property != null)
-                return property;
+            if (fallback != null)
+                return fallback;
             return null;
         }
     }
