@@ -11,7 +11,7 @@ namespace YargisEditor.PropertySupport.IDs
     /// </summary>
     public sealed class IDEditor : ContextSupportUITypeEditor
     {
-        TypeSelectorControl _form;
+        TypeSelectorControl _selector;
 
         /// <summary>
         /// One drop-down control is built per editor and reused for every edit.
@@ -19,7 +19,7 @@ namespace YargisEditor.PropertySupport.IDs
         public IDEditor(Type idType)
             : base()
         {
-            _form = new TypeSelectorControl(idType, true);
+            _selector = new TypeSelectorControl(idType, true);
         }
 
         public override bool GetPaintValueSupported(ITypeDescriptorContext e)
@@ -50,18 +50,16 @@ namespace YargisEditor.PropertySupport.IDs
 
                 // The control is primed with the current value before being shown, then read back
                 // after the drop-down closes.
-                _form.BeginEdit(e, edit, s);
+                _selector.BeginEdit(e, edit, s);
 
-                edit.DropDownControl(_form);
-                s = _form.GetEditedValue();
+                edit.DropDownControl(_selector);
+                s = _selector.GetEditedValue();
             }
             return s;
         }
 
         public override void PaintValue(PaintValueEventArgs e)
         {
-            object context = e.Context;
-
             base.PaintValue(e);
         }
     }
