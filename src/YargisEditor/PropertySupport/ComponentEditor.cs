@@ -44,28 +44,28 @@ namespace YargisEditor.PropertySupport
                 IEditorForm form = new ComponentEditorForm();
                 // The entity comes from the grid's selected object, not from the value passed in,
                 // so the grid must be showing an Entity.
-                Entity e1 = GetPropertyGrid(m).SelectedObject as Entity;
-                form.SetData(e, edit, e1);
+                Entity entity = GetPropertyGrid(m).SelectedObject as Entity;
+                form.SetData(e, edit, entity);
 
                 DialogResult dr = edit.ShowDialog(form);
                 if (dr == DialogResult.OK)
                 {
                     s = form.GetValue();
 
-                    Entity e2 = s as Entity;
-                    s = e2.Components;
+                    Entity editedEntity = s as Entity;
+                    s = editedEntity.Components;
 
                     // Old components are destroyed before the reference is swapped so they release
                     // their resources.
-                    e1.Components.Destroy();
-                    e1.Components = e2.Components; //!< Make sure the reference is updated.
+                    entity.Components.Destroy();
+                    entity.Components = editedEntity.Components; //!< Make sure the reference is updated.
 
                     e.OnComponentChanged();
                 }
                 // Ownership and instancing run even after a cancel, so the existing components are
                 // re-bound too.
-                e1.Components.SetOwner(e1);
-                e1.Components.OnInstance();
+                entity.Components.SetOwner(entity);
+                entity.Components.OnInstance();
             }
             return s;
         }

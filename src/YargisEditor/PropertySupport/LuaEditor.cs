@@ -123,11 +123,11 @@ namespace YargisEditor.PropertySupport
                 if (editorService.ShowDialog((Form)editForm) == DialogResult.OK)
                 {
                     value = editForm.GetValue();
-                    Entity e = (value as Entity);
+                    Entity editedEntity = (value as Entity);
                     // The property receives the edited entity's Objects, and the same list is also
                     // written back onto the selected entity.
-                    value = e.Objects;
-                    entity.Objects = e.Objects;
+                    value = editedEntity.Objects;
+                    entity.Objects = editedEntity.Objects;
                     context.OnComponentChanged();
                 }
                 ((ComponentList)entity.Components).SetOwner(entity);
