@@ -58,7 +58,7 @@ namespace YargisEditor.PropertySupport
 
                 editForm.SetData(context, editorService, value);
 
-                DialogResult result = editorService.ShowDialog((Form)editForm);
+                DialogResult result = editorService.ShowDialog(editForm);
                 // On cancel the original value is returned unchanged and no change notice follows.
                 if (result == DialogResult.OK)
                 {
@@ -120,7 +120,7 @@ namespace YargisEditor.PropertySupport
 
                 editForm.SetData(context, editorService, entity);
 
-                if (editorService.ShowDialog((Form)editForm) == DialogResult.OK)
+                if (editorService.ShowDialog(editForm) == DialogResult.OK)
                 {
                     value = editForm.GetValue();
                     Entity editedEntity = (value as Entity);
@@ -354,7 +354,7 @@ namespace YargisEditor.PropertySupport
 
                 // The dialog result is ignored; the form's value is always taken and a change is
                 // always reported.
-                editorService.ShowDialog((Form)editForm);
+                editorService.ShowDialog(editForm);
                 value = editForm.GetValue();
 
                 //KINDA QUICK AND DIRTY DESERIALIZATION!

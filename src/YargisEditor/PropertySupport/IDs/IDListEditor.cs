@@ -56,7 +56,7 @@ namespace YargisEditor.PropertySupport.IDs
                     f.Text = s.ToString(); //!< ToString is OK; titles are expected to be strings in CollectionEditor, hence inheriting it...
                     f.SetData(e, edit, s);
 
-                    DialogResult dr = edit.ShowDialog((IValueForm)f);
+                    DialogResult dr = edit.ShowDialog(f);
                     if (dr == DialogResult.OK)
                     {
                         s = f.GetValue();
