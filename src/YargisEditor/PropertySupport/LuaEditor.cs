@@ -358,21 +358,21 @@ namespace YargisEditor.PropertySupport
                 value = editForm.GetValue();
 
                 //KINDA QUICK AND DIRTY DESERIALIZATION!
-                object obj = null;
+                object box = null;
 
                 if (type == typeof(EntitySelector))
-                    obj = new SelectorBox<Entity>
+                    box = new SelectorBox<Entity>
                     {
                         Selector = value as EntitySelector
                     };
                 else if (type == typeof(ComponentSelector))
-                    obj = new SelectorBox<IEntityComponent>
+                    box = new SelectorBox<IEntityComponent>
                     {
                         Selector = value as ComponentSelector
                     };
                 // Serializing and deserializing through a boxing struct yields a fresh selector
                 // detached from the form's instance.
-                var json = PlazSharp.Serialization.JSON.Serialize(obj, false);
+                var json = PlazSharp.Serialization.JSON.Serialize(box, false);
 
                 if (type == typeof(EntitySelector))
                     value = PlazSharp.Serialization.JSON.Deserialize<SelectorBox<Entity>>(json).Selector;

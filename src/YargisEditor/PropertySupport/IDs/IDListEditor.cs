@@ -29,8 +29,8 @@ namespace YargisEditor.PropertySupport.IDs
             if (e.PropertyDescriptor.Attributes.Contains(new IDEditorListIgnoreAttribute()))
             {
                 var type = typeof(Builtins.EnhancedCollectionEditor); //!< Never call attribute constructor.
-                Builtins.EnhancedCollectionEditor list = Activator.CreateInstance(type, typeof(T)) as Builtins.EnhancedCollectionEditor;
-                return list.GetEditStyle(e);
+                Builtins.EnhancedCollectionEditor editor = Activator.CreateInstance(type, typeof(T)) as Builtins.EnhancedCollectionEditor;
+                return editor.GetEditStyle(e);
             }
             return UITypeEditorEditStyle.Modal;
         }
