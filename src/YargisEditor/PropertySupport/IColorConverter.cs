@@ -64,12 +64,12 @@ namespace YargisEditor.PropertySupport
                 IColor val = new RGB();
                 // Splitting on '(' gives two parts only when a space tag is present; more than one
                 // '(' is rejected.
-                string[] part = ((string)value).Split(new char[] { '(' });
-                if (part.Length == 2) //!<Color Space Value.
+                string[] spaceParts = ((string)value).Split(new char[] { '(' });
+                if (spaceParts.Length == 2) //!<Color Space Value.
                 {
                     // A trailing ')' is dropped; the tag must then equal "RGB" or "HSL" exactly,
                     // with no surrounding spaces.
-                    string space = part[1];
+                    string space = spaceParts[1];
                     if (space.EndsWith(")"))
                         space = space.Substring(0, space.Length - 1);
                     if (space == "HSL")
@@ -81,12 +81,12 @@ namespace YargisEditor.PropertySupport
 
 
                 }
-                else if (part.Length > 2)
+                else if (spaceParts.Length > 2)
                     throw new ArgumentException(Strings.GetString("converter_IColor_colorsyntax"));
 
                 // The component text may end in a space before '(', which Trim removes from the
                 // last component.
-                string[] parts = part[0].Split(new char[] { ',' });
+                string[] parts = spaceParts[0].Split(new char[] { ',' });
                 if (parts.Length == 3)
                 {
                     val.Comp1 = float.Parse(parts[0].Trim(), CultureInfo.InvariantCulture);
