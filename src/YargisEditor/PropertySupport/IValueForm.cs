@@ -20,7 +20,7 @@ namespace YargisEditor.PropertySupport
         /// Base hooks for modal editors; derived forms load the value here and return the result
         /// from GetValue.
         /// </summary>
-        public virtual void SetData(ITypeDescriptorContext e, IWindowsFormsEditorService m, object s)
+        public virtual void SetData(ITypeDescriptorContext context, IWindowsFormsEditorService service, object value)
         {
         }
 

@@ -129,7 +129,7 @@ namespace YargisEditor.PropertySupport.Builtins
         /// <summary>
         /// Editor for how to convert a string into a custom sprite object.
         /// </summary>
-        private string EditStringToSprite(IWindowsFormsEditorService e)
+        private string EditStringToSprite(IWindowsFormsEditorService editorService)
         {
             try
             {
@@ -142,21 +142,21 @@ namespace YargisEditor.PropertySupport.Builtins
                     string fileName = open.FileName;
                     string safeName = open.SafeFileName;
 
-                    Texture2D fromsprite;
+                    Texture2D texture;
                     using (FileStream fs = (new FileStream(fileName, FileMode.Open)))
                     {
                         // Decoding through the graphics device and re-encoding as PNG means any
                         // format the device can read is stored as PNG.
-                        fromsprite = Texture2D.FromStream(Global.Game.GraphicsDevice, fs);
+                        texture = Texture2D.FromStream(Global.Game.GraphicsDevice, fs);
                     }
 
                     string str;
                     using (MemoryStream ms = new MemoryStream())
                     {
-                        fromsprite.SaveAsPng(ms, fromsprite.Width, fromsprite.Height);
+                        texture.SaveAsPng(ms, texture.Width, texture.Height);
                         str = Convert.ToBase64String(ms.ToArray());
                     }
-                    fromsprite.Dispose();
+                    texture.Dispose();
 
                     // Commas in the file name become underscores, so the stored text holds none
                     // before the colon; e.g. "a,b.png" gives "a_b.png:iVBOR...".
@@ -175,7 +175,7 @@ namespace YargisEditor.PropertySupport.Builtins
         /// <summary>
         /// Editor for how to convert a string into an ogg audio object.
         /// </summary>
-        private string EditStringToAudio(IWindowsFormsEditorService e)
+        private string EditStringToAudio(IWindowsFormsEditorService editorService)
         {
             try
             {
@@ -213,7 +213,7 @@ namespace YargisEditor.PropertySupport.Builtins
         /// Returns the chosen type's full name, an empty string when none is selected, or null on
         /// cancel or error.
         /// </summary>
-        private string EditStringToType(IWindowsFormsEditorService e)
+        private string EditStringToType(IWindowsFormsEditorService editorService)
         {
             try
             {
