@@ -23,7 +23,7 @@ namespace YargisEditor.PropertySupport
         {
         }
 
-        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext e)
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
             return UITypeEditorEditStyle.Modal;
         }
@@ -31,43 +31,43 @@ namespace YargisEditor.PropertySupport
         /// <summary>
         /// Replaces the selected entity's whole component set with the one edited in the dialog.
         /// </summary>
-        public override object EditValue(ITypeDescriptorContext e, IServiceProvider m, object s)
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            e.OnComponentChanging();
-            if (m != null)
+            context.OnComponentChanging();
+            if (provider != null)
             {
-                IWindowsFormsEditorService edit = m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
-                if (edit == null)
-                    return s;
+                IWindowsFormsEditorService editorService = provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
+                if (editorService == null)
+                    return value;
 
 
                 IEditorForm form = new ComponentEditorForm();
                 // The entity comes from the grid's selected object, not from the value passed in,
                 // so the grid must be showing an Entity.
-                Entity entity = GetPropertyGrid(m).SelectedObject as Entity;
-                form.SetData(e, edit, entity);
+                Entity entity = GetPropertyGrid(provider).SelectedObject as Entity;
+                form.SetData(context, editorService, entity);
 
-                DialogResult dr = edit.ShowDialog(form);
+                DialogResult dr = editorService.ShowDialog(form);
                 if (dr == DialogResult.OK)
                 {
-                    s = form.GetValue();
+                    value = form.GetValue();
 
-                    Entity editedEntity = s as Entity;
-                    s = editedEntity.Components;
+                    Entity editedEntity = value as Entity;
+                    value = editedEntity.Components;
 
                     // Old components are destroyed before the reference is swapped so they release
                     // their resources.
                     entity.Components.Destroy();
                     entity.Components = editedEntity.Components; //!< Make sure the reference is updated.
 
-                    e.OnComponentChanged();
+                    context.OnComponentChanged();
                 }
                 // Ownership and instancing run even after a cancel, so the existing components are
                 // re-bound too.
                 entity.Components.SetOwner(entity);
                 entity.Components.OnInstance();
             }
-            return s;
+            return value;
         }
     }
 }

@@ -17,7 +17,7 @@ namespace YargisEditor.PropertySupport
         {
         }
 
-        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext e)
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
             return UITypeEditorEditStyle.Modal;
         }
@@ -25,11 +25,11 @@ namespace YargisEditor.PropertySupport
         /// <summary>
         /// Writes the export's bytes to a chosen file; the property value is not changed by saving.
         /// </summary>
-        public override object EditValue(ITypeDescriptorContext e, IServiceProvider m, object s)
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             try
             {
-                EditorExport export = s as EditorExport;
+                EditorExport export = value as EditorExport;
                 if(export != null && export.HasData)
                 {
                     SaveFileDialog save = new SaveFileDialog();
@@ -60,7 +60,7 @@ namespace YargisEditor.PropertySupport
             }
 
             // The value is handed back unchanged, whether or not it was saved.
-            return s;
+            return value;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace YargisEditor.PropertySupport
         {
         }
 
-        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext e)
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
             return UITypeEditorEditStyle.Modal;
         }
@@ -28,20 +28,20 @@ namespace YargisEditor.PropertySupport
         /// Edits through the system colour dialog; the result is always an RGB, even when the
         /// original was HSL.
         /// </summary>
-        public override object EditValue(ITypeDescriptorContext e, IServiceProvider m, object s)
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            e.OnComponentChanging();
-            if (m != null)
+            context.OnComponentChanging();
+            if (provider != null)
             {
-                IWindowsFormsEditorService edit = m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
-                if (edit == null)
-                    return s;
+                IWindowsFormsEditorService editorService = provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
+                if (editorService == null)
+                    return value;
 
                 ColorDialog cd = new ColorDialog();
                 RGB col;
-                if (s != null)
+                if (value != null)
                 {
-                    col = (s as IColor).ToRGB();
+                    col = (value as IColor).ToRGB();
                     // Components are taken as 0..1 and scaled to 0..255; values outside that range
                     // make FromArgb throw.
                     cd.Color = System.Drawing.Color.FromArgb((int)(col.A * 255),
@@ -57,13 +57,13 @@ namespace YargisEditor.PropertySupport
                     System.Drawing.Color c = cd.Color;
                     // The dialog's byte channels are converted back to a 0..1 RGB via an XNA
                     // Color.
-                    s = XEL.ColorHelp.ToRGB(new Microsoft.Xna.Framework.Color(c.R, c.G, c.B, c.A));
+                    value = XEL.ColorHelp.ToRGB(new Microsoft.Xna.Framework.Color(c.R, c.G, c.B, c.A));
 
-                    e.OnComponentChanged();
+                    context.OnComponentChanged();
                 }
                 cd.Dispose();
             }
-            return s;
+            return value;
         }
     }
 }

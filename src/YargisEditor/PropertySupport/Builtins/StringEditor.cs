@@ -34,68 +34,68 @@ namespace YargisEditor.PropertySupport.Builtins
             _listEditor = new StringListSelectorEditor();
         }
 
-        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext e)
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
-            if (e == null)
-                return base.GetEditStyle(e);
+            if (context == null)
+                return base.GetEditStyle(context);
 
             // Attribute checks use Contains, which compares by Equals, so a fresh default instance
             // matches any applied instance of that attribute type.
-            if (e.PropertyDescriptor.Attributes.Contains(new EditorSpriteCustomAttribute()) ||
-                e.PropertyDescriptor.Attributes.Contains(new EditorOggAudioCustomAttribute()) ||
-                e.PropertyDescriptor.Attributes.Contains(new EditorTypeSelectAttribute()))
+            if (context.PropertyDescriptor.Attributes.Contains(new EditorSpriteCustomAttribute()) ||
+                context.PropertyDescriptor.Attributes.Contains(new EditorOggAudioCustomAttribute()) ||
+                context.PropertyDescriptor.Attributes.Contains(new EditorTypeSelectAttribute()))
             {
                 // Sprite, audio and type selection open their own dialogs, so the property shows
                 // the modal "..." button.
                 return UITypeEditorEditStyle.Modal;
             }
-            else if (e.PropertyDescriptor.Attributes.Contains(new EditorMultiLineStringAttribute()) ||
-                     e.PropertyDescriptor.Attributes.Contains(new EditorModelListAttribute()) ||
-                     e.PropertyDescriptor.Attributes.Contains(new EditorSpriteListAttribute()) ||
-                     e.PropertyDescriptor.Attributes.Contains(new EditorParticleListAttribute()) ||
-                     e.PropertyDescriptor.Attributes.Contains(new EditorSongListAttribute()))
+            else if (context.PropertyDescriptor.Attributes.Contains(new EditorMultiLineStringAttribute()) ||
+                     context.PropertyDescriptor.Attributes.Contains(new EditorModelListAttribute()) ||
+                     context.PropertyDescriptor.Attributes.Contains(new EditorSpriteListAttribute()) ||
+                     context.PropertyDescriptor.Attributes.Contains(new EditorParticleListAttribute()) ||
+                     context.PropertyDescriptor.Attributes.Contains(new EditorSongListAttribute()))
             {
                 // List-choice properties borrow the multiline editor's style so the grid shows the
                 // same drop-down arrow as multiline strings.
-                return _multilineEditor.GetEditStyle(e);
+                return _multilineEditor.GetEditStyle(context);
             }
 
-            return base.GetEditStyle(e);
+            return base.GetEditStyle(context);
         }
 
         /// <summary>
         /// Dispatches on the first matching attribute in a fixed order; with no service provider,
         /// or no matching attribute, the base editor handles the value.
         /// </summary>
-        public override object EditValue(ITypeDescriptorContext e, IServiceProvider m, object s)
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            if (m != null)
+            if (provider != null)
             {
-                if (e.PropertyDescriptor.Attributes.Contains(new EditorMultiLineStringAttribute()))
+                if (context.PropertyDescriptor.Attributes.Contains(new EditorMultiLineStringAttribute()))
                 {
-                    return _multilineEditor.EditValue(e, m, s);
+                    return _multilineEditor.EditValue(context, provider, value);
                 }
-                if (e.PropertyDescriptor.Attributes.Contains(new EditorModelListAttribute()))
+                if (context.PropertyDescriptor.Attributes.Contains(new EditorModelListAttribute()))
                 {
                     // Choices are reassigned on every edit so the list reflects names registered
                     // since the last edit.
                     _listEditor.Choices = Yargis.Components.ModelComponent.ModelNames; //!< Static references are always updated.
 
-                    return _listEditor.EditValue(e, m, s);
+                    return _listEditor.EditValue(context, provider, value);
                 }
-                if(e.PropertyDescriptor.Attributes.Contains(new EditorSpriteListAttribute()))
+                if(context.PropertyDescriptor.Attributes.Contains(new EditorSpriteListAttribute()))
                 {
                     _listEditor.Choices = Yargis.Components.SpriteComponent.SpriteNames; //!< Static references are always updated.
                    
-                    return _listEditor.EditValue(e, m, s);
+                    return _listEditor.EditValue(context, provider, value);
                 }
-                if(e.PropertyDescriptor.Attributes.Contains(new EditorParticleListAttribute()))
+                if(context.PropertyDescriptor.Attributes.Contains(new EditorParticleListAttribute()))
                 {
                     _listEditor.Choices = Yargis.DPSFComponent<DPSF.IMultipleEmitterPS>.ParticleNames; //!< Static references are always updated.
                    
-                    return _listEditor.EditValue(e, m, s);
+                    return _listEditor.EditValue(context, provider, value);
                 }
-                if (e.PropertyDescriptor.Attributes.Contains(new EditorSongListAttribute()))
+                if (context.PropertyDescriptor.Attributes.Contains(new EditorSongListAttribute()))
                 {
                     // Starts empty so the picker still opens with no choices when no music has
                     // been loaded.
@@ -106,24 +106,24 @@ namespace YargisEditor.PropertySupport.Builtins
                     }
                     _listEditor.Choices = list;
 
-                    return _listEditor.EditValue(e, m, s);
+                    return _listEditor.EditValue(context, provider, value);
                 }
-                if (e.PropertyDescriptor.Attributes.Contains(new EditorSpriteCustomAttribute()))
+                if (context.PropertyDescriptor.Attributes.Contains(new EditorSpriteCustomAttribute()))
                 {
                     // A null result from the helpers (cancelled dialog or error) keeps the old
                     // property value.
-                    return EditStringToSprite(m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService) ?? s;
+                    return EditStringToSprite(provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService) ?? value;
                 }
-                if (e.PropertyDescriptor.Attributes.Contains(new EditorOggAudioCustomAttribute()))
+                if (context.PropertyDescriptor.Attributes.Contains(new EditorOggAudioCustomAttribute()))
                 {
-                    return EditStringToAudio(m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService) ?? s;
+                    return EditStringToAudio(provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService) ?? value;
                 }
-                if (e.PropertyDescriptor.Attributes.Contains(new EditorTypeSelectAttribute()))
+                if (context.PropertyDescriptor.Attributes.Contains(new EditorTypeSelectAttribute()))
                 {
-                    return EditStringToType(m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService) ?? s;
+                    return EditStringToType(provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService) ?? value;
                 }
             }
-            return base.EditValue(e, m, s);
+            return base.EditValue(context, provider, value);
         }
 
         /// <summary>

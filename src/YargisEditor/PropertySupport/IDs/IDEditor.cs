@@ -22,12 +22,12 @@ namespace YargisEditor.PropertySupport.IDs
             _selector = new TypeSelectorControl(idType, true);
         }
 
-        public override bool GetPaintValueSupported(ITypeDescriptorContext e)
+        public override bool GetPaintValueSupported(ITypeDescriptorContext context)
         {
-            return base.GetPaintValueSupported(e);
+            return base.GetPaintValueSupported(context);
         }
 
-        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext e)
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
             return UITypeEditorEditStyle.DropDown;
         }
@@ -40,22 +40,22 @@ namespace YargisEditor.PropertySupport.IDs
             }
         }
 
-        public override object EditValue(ITypeDescriptorContext e, IServiceProvider m, object s)
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            if (m != null)
+            if (provider != null)
             {
-                IWindowsFormsEditorService edit = m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
-                if (edit == null)
-                    return s;
+                IWindowsFormsEditorService editorService = provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
+                if (editorService == null)
+                    return value;
 
                 // The control is primed with the current value before being shown, then read back
                 // after the drop-down closes.
-                _selector.BeginEdit(e, edit, s);
+                _selector.BeginEdit(context, editorService, value);
 
-                edit.DropDownControl(_selector);
-                s = _selector.GetEditedValue();
+                editorService.DropDownControl(_selector);
+                value = _selector.GetEditedValue();
             }
-            return s;
+            return value;
         }
 
         public override void PaintValue(PaintValueEventArgs e)

@@ -24,42 +24,42 @@ namespace YargisEditor.PropertySupport.IDs
         /// Properties marked to ignore the ID list use the collection editor's style; all others
         /// get a modal dialog.
         /// </summary>
-        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext e)
+        public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
         {
-            if (e.PropertyDescriptor.Attributes.Contains(new IDEditorListIgnoreAttribute()))
+            if (context.PropertyDescriptor.Attributes.Contains(new IDEditorListIgnoreAttribute()))
             {
                 var type = typeof(Builtins.EnhancedCollectionEditor); //!< Never call attribute constructor.
                 Builtins.EnhancedCollectionEditor editor = Activator.CreateInstance(type, typeof(T)) as Builtins.EnhancedCollectionEditor;
-                return editor.GetEditStyle(e);
+                return editor.GetEditStyle(context);
             }
             return UITypeEditorEditStyle.Modal;
         }
 
-        public override object EditValue(ITypeDescriptorContext e, IServiceProvider m, object s)
+        public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
-            e.OnComponentChanging();
-            if (m != null)
+            context.OnComponentChanging();
+            if (provider != null)
             {
-                IWindowsFormsEditorService edit = m.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
-                if (edit == null)
-                    return s;
+                IWindowsFormsEditorService editorService = provider.GetService(typeof(IWindowsFormsEditorService)) as IWindowsFormsEditorService;
+                if (editorService == null)
+                    return value;
 
                 // T must be a generic type; its first type argument selects the item type for the
                 // list form.
                 Type type = typeof(T).GetGenericArguments()[0];
 
-                if (e != null && !e.PropertyDescriptor.Attributes.Contains(new IDEditorListIgnoreAttribute()))
+                if (context != null && !context.PropertyDescriptor.Attributes.Contains(new IDEditorListIgnoreAttribute()))
                 {
                     Type listType = typeof(CollectionEditorForm<>).MakeGenericType(type);
                     IValueForm f = Activator.CreateInstance(listType) as IValueForm;
                     // Throws when the current value is null.
-                    f.Text = s.ToString(); //!< ToString is OK; titles are expected to be strings in CollectionEditor, hence inheriting it...
-                    f.SetData(e, edit, s);
+                    f.Text = value.ToString(); //!< ToString is OK; titles are expected to be strings in CollectionEditor, hence inheriting it...
+                    f.SetData(context, editorService, value);
 
-                    DialogResult dr = edit.ShowDialog(f);
+                    DialogResult dr = editorService.ShowDialog(f);
                     if (dr == DialogResult.OK)
                     {
-                        s = f.GetValue();
+                        value = f.GetValue();
                     }
                     f.Dispose();
                 }
@@ -77,12 +77,12 @@ namespace YargisEditor.PropertySupport.IDs
                         var t = typeof(Builtins.EnhancedCollectionEditor);
                         ed = Activator.CreateInstance(t, typeof(T)) as Builtins.EnhancedCollectionEditor;
                     }
-                    s = ed.EditValue(e, m, s);
+                    value = ed.EditValue(context, provider, value);
                 }
                 // Raised even when the dialog was cancelled.
-                e.OnComponentChanged();
+                context.OnComponentChanged();
             }
-            return s;
+            return value;
         }
     }
 
