@@ -59,24 +59,22 @@ namespace YargisEditor
             }
             set
             {
-                // The limits are hard-coded as 800, 640 and 2048 while the messages print the
-                // Constants values, so both must be changed together.
-                if (value.Width < 800)
+                if (value.Width < Constants.GameMinWidth)
                 {
                     throw new ArgumentException("Cannot be smaller than " + Constants.GameMinWidth + ".",
                         Language.Size_);
                 }
-                if (value.Height < 640)
+                if (value.Height < Constants.GameMinHeight)
                 {
                     throw new ArgumentException("Cannot be smaller than " + Constants.GameMinHeight + ".",
                         Language.Height);
                 }
-                if (value.Width > 2048)
+                if (value.Width > Constants.GameMaxWidth)
                 {
                     throw new ArgumentException("Cannot be larger than " + Constants.GameMaxWidth + ".",
                         Language.Width);
                 }
-                if (value.Height > 2048)
+                if (value.Height > Constants.GameMaxHeight)
                 {
                     throw new ArgumentException("Cannot be larger than " + Constants.GameMaxHeight + ".",
                         Language.Height);
