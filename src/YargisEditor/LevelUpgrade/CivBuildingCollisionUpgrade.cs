@@ -24,16 +24,16 @@ namespace YargisEditor.LevelUpgrade
 			// template.
 			self.Components.RemoveAll(s => s is SphereCollisionComponent);
 
-			IEntityComponent copcoll;
+			IEntityComponent copy;
 			// If that template is not in the type store, the loop below throws.
 			var lib = Global.TypesStore.GetByName("CoactiveBaseCSphere");
 			foreach (var comp in lib.Components.Where(s => s is SphereCollisionComponent))
 			{
-				copcoll = comp.Copy();
-				self.Components.Add(copcoll);
+				copy = comp.Copy();
+				self.Components.Add(copy);
 				// Owner is set on each copy, but OnInstance is never called here, unlike the other
 				// upgrades.
-				copcoll.Owner = self;
+				copy.Owner = self;
 			}
 
 			if (LevelUpgrader.GetTemplateVersion(self) < new Version(1, 8, 5, 4))

@@ -25,17 +25,17 @@ namespace YargisEditor.LevelUpgrade
 			if (e.TemplateName.StartsWith("./"))
 				e.TemplateName = e.TemplateName.Substring(2);
 
-			Entity t = Global.TypesStore.GetByName(e.TemplateName);
+			Entity template = Global.TypesStore.GetByName(e.TemplateName);
 			// If there is no template of that name, nothing changes, including the version stamp,
 			// so the planet is detected again next time.
-			if(t != null)
+			if(template != null)
 			{
 				e.Components.RemoveAll(m => m is ModelComponent);
 				e.Components.RemoveAll(m => m is SpriteComponent);
 
 				// Only drawable components are copied from the template; any other components on
 				// the entity are kept.
-				foreach (IEntityComponent item in t.Components)
+				foreach (IEntityComponent item in template.Components)
 				{
 					if (item is IDrawableEntityComponent)
 						e.Components.Add(item.Copy());

@@ -25,16 +25,16 @@ namespace YargisEditor.LevelUpgrade
 			// type.
 			e.Components.RemoveAll(m=>m is SphereCollisionComponent);
 
-			IEntityComponent newc;
+			IEntityComponent copy;
 			Entity source = Global.TypesStore.GetByName("BuildingSpacecraft");
 			// The source type is looked up without a null check, so this relies on
 			// BuildingSpacecraft being present in the types store.
 			foreach (IEntityComponent item in from s in source.Components where s is SphereCollisionComponent select s)
 			{
-				newc = item.Copy();
-				e.Components.Add(newc);
+				copy = item.Copy();
+				e.Components.Add(copy);
 				// The owner is set after each copy is added.
-				newc.Owner = e;
+				copy.Owner = e;
 			}
 
 			// update the version stamp, so this won't happen again

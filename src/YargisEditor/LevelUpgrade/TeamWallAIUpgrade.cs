@@ -28,8 +28,8 @@ namespace YargisEditor.LevelUpgrade
 			if (force != null)
 				force.CanWalk = true;
 			// Don't just call add, because then it won't set the Owner and then it may not be saved after instancing
-			AIWalkHintComponent hintC;
-			e.Components.Add(hintC = new AIWalkHintComponent()
+			AIWalkHintComponent walkHint;
+			e.Components.Add(walkHint = new AIWalkHintComponent()
 			{
 				CanWalkFilter = new EntitySelector(new PropertyEqualCriteria<Entity>()
 				{
@@ -38,7 +38,7 @@ namespace YargisEditor.LevelUpgrade
 					UseObject = true
 				})
 			});
-			hintC.Owner = e;
+			walkHint.Owner = e;
 
 			// update the version stamp, so this won't happen again
 			if (LevelUpgrader.GetTemplateVersion(e) < new Version(1, 8, 5, 8))
@@ -53,8 +53,8 @@ namespace YargisEditor.LevelUpgrade
 				// upgraded.
 				if (e.TemplateName.Contains("TeamWall"))
 				{
-					AIWalkHintComponent aihc = e.GetComp<AIWalkHintComponent>();
-					if (aihc == null)
+					AIWalkHintComponent walkHint = e.GetComp<AIWalkHintComponent>();
+					if (walkHint == null)
 						ret.Add(new TeamWallAIUpgrade(e));
 				}
 			}
