@@ -20,12 +20,12 @@ namespace YargisEditor.LevelUpgrade
 		public override void Upgrade()
 		{
 			Entity self = Target as Entity;
-			var comp1 = self.Components.Get<WorldComponent>();
-			if(comp1!=null)
-				comp1.UpdateDirectionToVelocity = false;
-			var comp2 = self.Components.Get<BozoAIComponent>();
-			if (comp2 != null)
-				comp2.AccelerateIgnoreRotation = true;
+			var world = self.Components.Get<WorldComponent>();
+			if(world!=null)
+				world.UpdateDirectionToVelocity = false;
+			var ai = self.Components.Get<BozoAIComponent>();
+			if (ai != null)
+				ai.AccelerateIgnoreRotation = true;
 			if (LevelUpgrader.GetTemplateVersion(self) < new Version(1, 8, 3, 8))
 				self.TemplateVersion = "1.8.3.8";
 		}

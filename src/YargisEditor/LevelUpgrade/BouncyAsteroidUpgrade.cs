@@ -19,22 +19,22 @@ namespace YargisEditor.LevelUpgrade
 		public override void Upgrade()
 		{
 			Entity self = Target as Entity;
-			var comp1 = self.Components.Get<HPComponent>();
-			if (comp1 != null)
+			var hp = self.Components.Get<HPComponent>();
+			if (hp != null)
 			{
 				// Restore is called after raising the maximum so HP fills to the new 500.
-				comp1.Max = 500;
-				comp1.Restore();
+				hp.Max = 500;
+				hp.Restore();
 			}
-			var comp2 = self.Components.Get<BozoAIComponent>();
-			if (comp2 != null)
-				comp2.MinSpeed = 150;
-			var comp3 = self.Components.Get<MassComponent>();
-			if (comp3 != null)
-				comp3.Accepts = true;
-			var comp4 = self.Components.Get<WorldComponent>();
-			if (comp4 != null)
-				comp4.UpdateDirectionToVelocity = true;
+			var ai = self.Components.Get<BozoAIComponent>();
+			if (ai != null)
+				ai.MinSpeed = 150;
+			var mass = self.Components.Get<MassComponent>();
+			if (mass != null)
+				mass.Accepts = true;
+			var world = self.Components.Get<WorldComponent>();
+			if (world != null)
+				world.UpdateDirectionToVelocity = true;
 			if (LevelUpgrader.GetTemplateVersion(self) < new Version(1, 8, 3, 8))
 				self.TemplateVersion = "1.8.3.8";
 		}
