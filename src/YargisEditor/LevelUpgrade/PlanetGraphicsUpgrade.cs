@@ -29,14 +29,14 @@ namespace YargisEditor.LevelUpgrade
 			// layers behind.
 			e.Components.RemoveAll(m=>m is ModelComponent);
 
-			ModelComponent t = new ModelComponent("planet1");
-			t.Adjust = Info3D.FromScale( 0.3f);
+			ModelComponent clouds = new ModelComponent("planet1");
+			clouds.Adjust = Info3D.FromScale( 0.3f);
 			// The clouds turn at Up/5 and the guts at Up/8, so the two layers drift apart.
-			t.Adjust.rotationSpeed = (Vector3.Up / 5f);
-			t.SettingsCustom = t.Settings;
-			t.Settings.Blend = BlendStateEnum.Additive;
-			t.Alpha = 1.0f;
-			t.OverrideTextureAssetName = "planet_property_clouds";
+			clouds.Adjust.rotationSpeed = (Vector3.Up / 5f);
+			clouds.SettingsCustom = clouds.Settings;
+			clouds.Settings.Blend = BlendStateEnum.Additive;
+			clouds.Alpha = 1.0f;
+			clouds.OverrideTextureAssetName = "planet_property_clouds";
 
 			ModelComponent guts = new ModelComponent("planet_property_clouds");
 			guts.Adjust = Info3D.FromScale(0.3f);
@@ -52,15 +52,12 @@ namespace YargisEditor.LevelUpgrade
 			sprite.Alpha = .7f;
 			sprite.FaceCamera = true;
 
-			// This is the same object as sprite, not a copy, so the scale of 0.365 also applies to
-			// sprite.
-			SpriteComponent atmosphere = sprite;
-			atmosphere.Adjust.Scale = new Vector3(.365f, .365f, .365f);
+			sprite.Adjust.Scale = new Vector3(.365f, .365f, .365f);
 
-			e.Components.Add(t);
+			e.Components.Add(clouds);
 			e.Components.Add(guts);
-			// A new SpriteComponent is built from atmosphere before it is added.
-			e.Components.Add(new SpriteComponent(atmosphere));
+			// A new SpriteComponent is built from sprite before it is added.
+			e.Components.Add(new SpriteComponent(sprite));
 			// The owner is set and the components are instanced after all three have been added.
 			e.Components.SetOwner(e);
 			e.Components.OnInstance();
