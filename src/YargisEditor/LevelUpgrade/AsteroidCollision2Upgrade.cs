@@ -25,44 +25,44 @@ namespace YargisEditor.LevelUpgrade
 			Entity self = Target as Entity;
 
 			//first collision box should not interact with anything
-			var coll1 = self.Components.Get<SphereCollisionComponent>();
-			if (coll1 != null)
+			var outerSphere = self.Components.Get<SphereCollisionComponent>();
+			if (outerSphere != null)
 			{
-				coll1.PerformCollisions = false;
+				outerSphere.PerformCollisions = false;
 				// Ast1 keeps a 270 radius, and its two inner spheres keep 206 and 205; other
 				// asteroids get 196 and 195.
 				if (self.TemplateName == "Ast1")//outlier of 270 radius
-					coll1.Radius = 270;
-				coll1.Filter = null;
+					outerSphere.Radius = 270;
+				outerSphere.Filter = null;
 			}
 
 			//smaller central collision sphere
-			var coll2 = new SphereCollisionComponent(206);
-			coll2.Offset = new Vector3(-70, -50, 0);
-			coll2.PerformCulling = false;
+			var centralSphere = new SphereCollisionComponent(206);
+			centralSphere.Offset = new Vector3(-70, -50, 0);
+			centralSphere.PerformCulling = false;
 			// The inner spheres ignore entities of types 500 and 570.
-			coll2.Filter = new EntitySelector(
+			centralSphere.Filter = new EntitySelector(
 				new PropertyEqualCriteria<Entity>("Type", (typeEnum)500) { Exclusion = true },
 				new PropertyEqualCriteria<Entity>("Type", (typeEnum)570) { Exclusion = true }
 			);
 
 			//correction term for non-round asteroids
-			var coll3 = new SphereCollisionComponent(205);
-			coll3.Offset = new Vector3(80, 34, 0);
-			coll3.PerformCulling = false;
-			coll3.Filter = new EntitySelector(
+			var correctionSphere = new SphereCollisionComponent(205);
+			correctionSphere.Offset = new Vector3(80, 34, 0);
+			correctionSphere.PerformCulling = false;
+			correctionSphere.Filter = new EntitySelector(
 				new PropertyEqualCriteria<Entity>("Type", (typeEnum)500) { Exclusion = true },
 				new PropertyEqualCriteria<Entity>("Type", (typeEnum)570) { Exclusion = true }
 			);
 
 			if (self.TemplateName != "Ast1")
 			{
-				coll2.Radius -= 10;
-				coll3.Radius -= 10;
+				centralSphere.Radius -= 10;
+				correctionSphere.Radius -= 10;
 			}
 
-			self.Components.Add(coll2);
-			self.Components.Add(coll3);
+			self.Components.Add(centralSphere);
+			self.Components.Add(correctionSphere);
 			// Owner must be set and OnInstance run after adding, or the new spheres are not wired
 			// to the entity.
 			self.Components.SetOwner(self);
