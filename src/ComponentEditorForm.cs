@@ -33,7 +33,7 @@ public sealed class ComponentEditorForm : IEditorForm {
     private System.Windows.Forms.ToolTip toolTip;
     private System.Windows.Forms.GroupBox previewGroup;
     private System.Windows.Forms.Button buttonCancel;
-    private ComponentEditorPanel labelGraph;
+    private ComponentEditorPanel previewPanel;
     private System.Windows.Forms.ColumnHeader columnName;
     private System.Windows.Forms.ColumnHeader columnCategory;
     private System.Windows.Forms.ColumnHeader columnDescription;
@@ -90,7 +90,7 @@ public sealed class ComponentEditorForm : IEditorForm {
         this.columnCategory = new System.Windows.Forms.ColumnHeader();
         this.columnDescription = new System.Windows.Forms.ColumnHeader();
         this.previewGroup = new System.Windows.Forms.GroupBox();
-        this.labelGraph = new ComponentEditorPanel();
+        this.previewPanel = new ComponentEditorPanel();
         this.editGroup.SuspendLayout();
         this.componentsGroup.SuspendLayout();
         this.availableGroup.SuspendLayout();
@@ -304,7 +304,7 @@ public sealed class ComponentEditorForm : IEditorForm {
         // 
         this.previewGroup.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
         | System.Windows.Forms.AnchorStyles.Right)));
-        this.previewGroup.Controls.Add(this.labelGraph);
+        this.previewGroup.Controls.Add(this.previewPanel);
         this.previewGroup.Location = new System.Drawing.Point(572, 12);
         this.previewGroup.Name = "previewGroup";
         this.previewGroup.Size = new System.Drawing.Size(487, 413);
@@ -312,18 +312,18 @@ public sealed class ComponentEditorForm : IEditorForm {
         this.previewGroup.TabStop = false;
         this.previewGroup.Text = "Preview";
         // 
-        // labelGraph
+        // previewPanel
         // 
-        this.labelGraph.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+        this.previewPanel.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
         | System.Windows.Forms.AnchorStyles.Left)
         | System.Windows.Forms.AnchorStyles.Right)));
-        this.labelGraph.SetRenderContextInstance(null);
-        this.labelGraph.Location = new System.Drawing.Point(6, 16);
-        this.labelGraph.MinimumSize = new System.Drawing.Size(467, 100);
-        this.labelGraph.Name = "labelGraph";
-        this.labelGraph.SetGraphRoot(null);
-        this.labelGraph.Size = new System.Drawing.Size(475, 387);
-        this.labelGraph.TabIndex = 0;
+        this.previewPanel.SetRenderContextInstance(null);
+        this.previewPanel.Location = new System.Drawing.Point(6, 16);
+        this.previewPanel.MinimumSize = new System.Drawing.Size(467, 100);
+        this.previewPanel.Name = "labelGraph";
+        this.previewPanel.SetGraphRoot(null);
+        this.previewPanel.Size = new System.Drawing.Size(475, 387);
+        this.previewPanel.TabIndex = 0;
         // 
         // ComponentEditorForm
         // 
@@ -449,10 +449,10 @@ public sealed class ComponentEditorForm : IEditorForm {
         UpdateComponentList();
         availComponentsProperties.HelpBackColor = availComponentsProperties.BackColor;
         FillAvailComponents();
-        labelGraph.SetRenderContextInstance(GetEntity());
-        labelGraph.SetGraphRoot(null);
-        labelGraph.RefreshTransformList();
-        labelGraph.RefreshGraph();
+        previewPanel.SetRenderContextInstance(GetEntity());
+        previewPanel.SetGraphRoot(null);
+        previewPanel.RefreshTransformList();
+        previewPanel.RefreshGraph();
     }
 
     /// <summary>
@@ -475,7 +475,7 @@ public sealed class ComponentEditorForm : IEditorForm {
         // Called directly with null arguments so the buttons, property grid, label and preview
         // match the now empty selection after a rebuild.
         availComponents_SelectedIndexChanged(null, null);
-        labelGraph.RefreshGraph();
+        previewPanel.RefreshGraph();
     }
 
     private void FillAvailComponents() {
@@ -583,8 +583,8 @@ public sealed class ComponentEditorForm : IEditorForm {
         } else {
             availComponentsProperties.SelectedObject = SelectedComponent;
         }
-        labelGraph.SetSelectedComponents(SelectedComponents);
-        labelGraph.RefreshGraph();
+        previewPanel.SetSelectedComponents(SelectedComponents);
+        previewPanel.RefreshGraph();
     }
 
     private void removeComponent_Click(object sender, EventArgs e) {
@@ -650,7 +650,7 @@ public sealed class ComponentEditorForm : IEditorForm {
             var ct = avalChoices.SelectedItems[0].Tag as Type;
             AddNewComponent(ct);
         }
-        labelGraph.RefreshGraph();
+        previewPanel.RefreshGraph();
     }
 
     private void AddNewComponent(System.Type compType) {
@@ -707,7 +707,7 @@ public sealed class ComponentEditorForm : IEditorForm {
         } else if (SelectedComponent != null) {
             availComponents.RefreshItemAndSort(availComponents.SelectedIndex);
         }
-        labelGraph.RefreshGraph();
+        previewPanel.RefreshGraph();
         Changed = true;
     }
 
@@ -716,7 +716,7 @@ public sealed class ComponentEditorForm : IEditorForm {
     /// <inheritdoc/>
     protected override void OnSizeChanged(EventArgs e) {
         base.OnSizeChanged(e);
-        labelGraph.RefreshGraph();
+        previewPanel.RefreshGraph();
     }
 
     private void avalChoices_SelectedIndexChanged(object sender, EventArgs e) {
