@@ -116,7 +116,7 @@ namespace YargisEditor.Tests
         }
 
         /// <summary>Types the path into an open or save file dialog and confirms it.</summary>
-        public static Func<Form, bool> FileDialogAnswer(string path)
+        public static Func<Form, bool> FileDialogAnswer(string path, Action taken = null)
         {
             // Mono's file dialogs start in the user's desktop folder and refuse to confirm without it.
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
@@ -127,7 +127,16 @@ namespace YargisEditor.Tests
                 if (name == null || ok == null)
                     return false;
                 name.Text = path;
-                ok.PerformClick();
+                // Mono lists the folder on a worker thread that waits for the dialog, and closing the
+                // dialog before the list is filled can hang both: the answer is given a moment later.
+                var later = new System.Windows.Forms.Timer { Interval = 300 };
+                later.Tick += delegate
+                {
+                    later.Dispose();
+                    ok.PerformClick();
+                    taken?.Invoke();
+                };
+                later.Start();
                 return true;
             };
         }
@@ -135,14 +144,7 @@ namespace YargisEditor.Tests
         /// <summary>Like FileDialogAnswer, but the file is removed once the dialog has taken it, so it cannot be read.</summary>
         public static Func<Form, bool> VanishingFileAnswer(string path)
         {
-            Func<Form, bool> answer = FileDialogAnswer(path);
-            return form =>
-            {
-                if (!answer(form))
-                    return false;
-                File.Delete(path);
-                return true;
-            };
+            return FileDialogAnswer(path, () => File.Delete(path));
         }
 
         /// <summary>Hands the dialog, of the given type, to the action; the action closes it.</summary>
